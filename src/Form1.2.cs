@@ -573,6 +573,7 @@ namespace viewerlp
                         hiegefficiency.languageenglish = this.languagesettedenglish;
                         hiegefficiency.languagespanish = this.languagesettedspanish;
                         hiegefficiency.LoadLanguage();
+                        hiegefficiency.Enabled = true;
                         hiegefficiency.Show();
                         hiegefficiency.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.hiegefficiency_FormClosing);
                     }

@@ -8,7 +8,6 @@
  * handler routes failures into the shared exception window instead of letting them escape.
  */
 namespace viewerlp {
-    using AviFile;
     using BetterListBox;
     using System;
     using System.Diagnostics;

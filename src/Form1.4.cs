@@ -442,11 +442,11 @@ namespace viewerlp
 				this.statcount[this.statIndex] = videoSource.FramesReceived;
 				// statIndex wraps at statLength, and statReady grows until it reaches statLength,
 				// so early averages divide only by the samples collected so far.
-				if (++this.statIndex >= this.statLength)
+				if (++this.statIndex >= statLength)
 				{
 					this.statIndex = 0;
 				}
-				if (this.statReady < this.statLength)
+				if (this.statReady < statLength)
 				{
 					this.statReady = this.statReady + 1;
 				}
