@@ -316,7 +316,7 @@ namespace viewerlp
                                 // Start.
                                 countdown.Interval = 1000;
                                 contador = new CountdownWindow();
-                                contador.Location = new System.Drawing.Point(Screen.PrimaryScreen.Bounds.Height - contador.Height, Screen.PrimaryScreen.Bounds.Width - contador.Width);
+                                contador.Location = new System.Drawing.Point(Screen.PrimaryScreen.Bounds.Width - contador.Width, Screen.PrimaryScreen.Bounds.Height - contador.Height);
                                 contador.ShowInTaskbar = false;
                                 contador.Show();
                                 countdown.Tick += new EventHandler(countdown_Tick);

@@ -856,6 +856,46 @@ namespace viewerlp
 		}
 		
 		/// <summary>
+		/// Draws the default mouse pointer onto the screen frame where the real pointer stands and
+		/// returns the same bitmap. The frame starts at screenArea's corner, so the pointer's
+		/// screen position is taken relative to it, less the pointer's hot spot.
+		/// </summary>
+		private Bitmap CaptureDesktopWithCursor(Bitmap image)
+		{
+			Point position = Cursor.Position;
+			using (Graphics graphics = Graphics.FromImage(image))
+			{
+				Cursors.Default.Draw(graphics, new Rectangle(position.X - this.screenArea.X - Cursors.Default.HotSpot.X, position.Y - this.screenArea.Y - Cursors.Default.HotSpot.Y, Cursors.Default.Size.Width, Cursors.Default.Size.Height));
+			}
+			return image;
+		}
+		
+		/// <summary>
+		/// Turns the frame into its negative in place by flipping the bits of the three colour
+		/// bytes of each pixel; a fourth (alpha) byte is left as it is. Returns the same bitmap.
+		/// </summary>
+		private unsafe Bitmap Invert(Bitmap image)
+		{
+			System.Drawing.Imaging.BitmapData bitmapData = image.LockBits(new Rectangle(0, 0, image.Width, image.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, image.PixelFormat);
+			int pixelsize = System.Drawing.Image.GetPixelFormatSize(image.PixelFormat) / 8;
+			int colourbytes = Math.Min(3, pixelsize);
+			byte* ptr = (byte*)bitmapData.Scan0.ToPointer();
+			for (int i = 0; i < image.Height; i++)
+			{
+				byte* row = ptr + i * bitmapData.Stride;
+				for (int j = 0; j < image.Width * pixelsize; j += pixelsize)
+				{
+					for (int k = 0; k < colourbytes; k++)
+					{
+						row[j + k] = (byte)(255 - row[j + k]);
+					}
+				}
+			}
+			image.UnlockBits(bitmapData);
+			return image;
+		}
+		
+		/// <summary>
 		/// Wraps the packed pixel buffer in a bitmap without copying, by pinning the array and
 		/// passing its address, then saves that bitmap as JPEG to memory. The stride rounds each
 		/// row up to whole 32-bit words: 1360 pixels at 24 bits give 4 × ((32640 + 31) / 32) = 4080

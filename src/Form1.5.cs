@@ -731,6 +731,58 @@ namespace viewerlp
             }
         }
         /// <summary>
+        /// Handles each microphone buffer on NAudio's capture thread. When system sound is also
+        /// recorded, the buffer goes to waveProvider, which waveOut plays so that the loopback
+        /// capture takes it in; otherwise it is routed by audiovideo like a loopback buffer.
+        /// </summary>
+        void wavein_DataAvailable(object sender, WaveInEventArgs e)
+        {
+            try
+            {
+                if (!InPause && recordingmedia)
+                {
+                    if (recordmic && recordsystem)
+                    {
+                        if (waveProvider != null)
+                        {
+                            waveProvider.AddSamples(e.Buffer, 0, e.BytesRecorded);
+                        }
+                    }
+                    else
+                    {
+                        if (audstream != null && audiovideo)
+                        {
+                            audstream.WriteBlock(e.Buffer, 0, e.BytesRecorded);
+                        }
+                        if (writersound != null && !audiovideo)
+                        {
+                            writersound.Write(e.Buffer, 0, e.BytesRecorded);
+                        }
+                    }
+                }
+            }
+            catch (Exception heart)
+            {
+                StopRecording();
+                if (languagesettedenglish)
+                {
+                    exception.Text = "Audio Conection Exception";
+                    exception.label1.Text = "An Exception ocurred while recording microphone sound.";
+                }
+                if (languagesettedspanish)
+                {
+                    exception.Text = "Excepción en la captura de audio";
+                    exception.label1.Text = "Una excepción ocurrio mientras se grababa el audio del micrófono.";
+                }
+                exception.Visible = true;
+                if (heart.InnerException != null && heart.InnerException.TargetSite != null)
+                {
+                    exception.label1.Text = heart.InnerException.TargetSite.ToString();
+                }
+                exception.Focus();
+            }
+        }
+        /// <summary>
         /// Adds the video and audio streams to mixedavi. It relies on newwidth, newheigh,
         /// channelcount, sampleRate and bitsPerSample having been set by StartRecording before
         /// RunWorkerAsync. seguidor is reset to 0 at the start of each recording.

@@ -616,12 +616,14 @@ namespace viewerlp
 			this.radioButtonenglish.AutoSize = true;
 			this.radioButtonenglish.Location = new System.Drawing.Point(70, 9);
 			this.radioButtonenglish.Name = "radioButtonenglish";
+			this.radioButtonenglish.Size = new System.Drawing.Size(62, 17);
 			this.radioButtonenglish.TabIndex = 1;
 			this.radioButtonenglish.Text = "English";
 			// radioButtonspanish
 			this.radioButtonspanish.AutoSize = true;
 			this.radioButtonspanish.Location = new System.Drawing.Point(135, 9);
 			this.radioButtonspanish.Name = "radioButtonspanish";
+			this.radioButtonspanish.Size = new System.Drawing.Size(62, 17);
 			this.radioButtonspanish.TabIndex = 2;
 			this.radioButtonspanish.Text = "Español";
 			// panel8
@@ -790,6 +792,7 @@ namespace viewerlp
 			this.checkBoxcursor.AutoSize = true;
 			this.checkBoxcursor.Location = new System.Drawing.Point(256, 6);
 			this.checkBoxcursor.Name = "checkBoxcursor";
+			this.checkBoxcursor.Size = new System.Drawing.Size(62, 17);
 			this.checkBoxcursor.TabIndex = 2;
 			this.checkBoxcursor.Text = "Pointer";
 			// panel4
@@ -807,30 +810,35 @@ namespace viewerlp
 			this.radioButtonnonefilter.Checked = true;
 			this.radioButtonnonefilter.Location = new System.Drawing.Point(0, 2);
 			this.radioButtonnonefilter.Name = "radioButtonnonefilter";
+			this.radioButtonnonefilter.Size = new System.Drawing.Size(74, 17);
 			this.radioButtonnonefilter.TabIndex = 0;
 			this.radioButtonnonefilter.Text = "No Filter";
 			// radioButtonsepia
 			this.radioButtonsepia.AutoSize = true;
 			this.radioButtonsepia.Location = new System.Drawing.Point(78, 2);
 			this.radioButtonsepia.Name = "radioButtonsepia";
+			this.radioButtonsepia.Size = new System.Drawing.Size(50, 17);
 			this.radioButtonsepia.TabIndex = 1;
 			this.radioButtonsepia.Text = "Sepia";
 			// radioButtonnegative
 			this.radioButtonnegative.AutoSize = true;
 			this.radioButtonnegative.Location = new System.Drawing.Point(140, 2);
 			this.radioButtonnegative.Name = "radioButtonnegative";
+			this.radioButtonnegative.Size = new System.Drawing.Size(68, 17);
 			this.radioButtonnegative.TabIndex = 2;
 			this.radioButtonnegative.Text = "Negative";
 			// radioButtonmirror
 			this.radioButtonmirror.AutoSize = true;
 			this.radioButtonmirror.Location = new System.Drawing.Point(218, 2);
 			this.radioButtonmirror.Name = "radioButtonmirror";
+			this.radioButtonmirror.Size = new System.Drawing.Size(56, 17);
 			this.radioButtonmirror.TabIndex = 3;
 			this.radioButtonmirror.Text = "Mirror";
 			// radioButtongray
 			this.radioButtongray.AutoSize = true;
 			this.radioButtongray.Location = new System.Drawing.Point(280, 2);
 			this.radioButtongray.Name = "radioButtongray";
+			this.radioButtongray.Size = new System.Drawing.Size(80, 17);
 			this.radioButtongray.TabIndex = 4;
 			this.radioButtongray.Text = "Gray Scale";
 			// panel10
@@ -844,6 +852,7 @@ namespace viewerlp
 			this.checkBoxcrop.AutoSize = true;
 			this.checkBoxcrop.Location = new System.Drawing.Point(0, 6);
 			this.checkBoxcrop.Name = "checkBoxcrop";
+			this.checkBoxcrop.Size = new System.Drawing.Size(68, 17);
 			this.checkBoxcrop.TabIndex = 0;
 			this.checkBoxcrop.Text = "Use Crop";
 			// buttonhhhh
@@ -894,6 +903,7 @@ namespace viewerlp
 			this.checkBox2.AutoSize = true;
 			this.checkBox2.Location = new System.Drawing.Point(160, 19);
 			this.checkBox2.Name = "checkBox2";
+			this.checkBox2.Size = new System.Drawing.Size(62, 17);
 			this.checkBox2.TabIndex = 2;
 			this.checkBox2.Text = "Use -->";
 			// comboBox2
@@ -932,6 +942,7 @@ namespace viewerlp
 			this.checkBoxdefaultcompressor.AutoSize = true;
 			this.checkBoxdefaultcompressor.Location = new System.Drawing.Point(206, 51);
 			this.checkBoxdefaultcompressor.Name = "checkBoxdefaultcompressor";
+			this.checkBoxdefaultcompressor.Size = new System.Drawing.Size(158, 17);
 			this.checkBoxdefaultcompressor.TabIndex = 8;
 			this.checkBoxdefaultcompressor.Text = "Use internal compressor";
 			// labelbits
@@ -952,17 +963,19 @@ namespace viewerlp
 			this.checkBox4.AutoSize = true;
 			this.checkBox4.Location = new System.Drawing.Point(160, 81);
 			this.checkBox4.Name = "checkBox4";
+			this.checkBox4.Size = new System.Drawing.Size(86, 17);
 			this.checkBox4.TabIndex = 11;
 			this.checkBox4.Text = "Audio/Video";
 			// checkBox3
 			this.checkBox3.AutoSize = true;
 			this.checkBox3.Location = new System.Drawing.Point(8, 111);
 			this.checkBox3.Name = "checkBox3";
+			this.checkBox3.Size = new System.Drawing.Size(104, 17);
 			this.checkBox3.TabIndex = 12;
 			this.checkBox3.Text = "Use time limit";
 			// labelstop
 			this.labelstop.AutoSize = true;
-			this.labelstop.Location = new System.Drawing.Point(140, 112);
+			this.labelstop.Location = new System.Drawing.Point(166, 112);
 			this.labelstop.Name = "labelstop";
 			this.labelstop.TabIndex = 13;
 			this.labelstop.Text = "Stop at:";
@@ -970,31 +983,31 @@ namespace viewerlp
 			this.betterListBoxhour.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.betterListBoxhour.Items.AddRange(new object[] {
 				"0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "15", "16", "17", "18", "19", "20", "21", "22", "23"});
-			this.betterListBoxhour.Location = new System.Drawing.Point(196, 109);
+			this.betterListBoxhour.Location = new System.Drawing.Point(222, 109);
 			this.betterListBoxhour.Name = "betterListBoxhour";
 			this.betterListBoxhour.Size = new System.Drawing.Size(45, 21);
 			this.betterListBoxhour.TabIndex = 14;
 			// label13
 			this.label13.AutoSize = true;
-			this.label13.Location = new System.Drawing.Point(242, 112);
+			this.label13.Location = new System.Drawing.Point(268, 112);
 			this.label13.Name = "label13";
 			this.label13.TabIndex = 15;
 			this.label13.Text = ":";
 			// betterListBoxminute
 			this.betterListBoxminute.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.betterListBoxminute.Location = new System.Drawing.Point(252, 109);
+			this.betterListBoxminute.Location = new System.Drawing.Point(278, 109);
 			this.betterListBoxminute.Name = "betterListBoxminute";
 			this.betterListBoxminute.Size = new System.Drawing.Size(45, 21);
 			this.betterListBoxminute.TabIndex = 16;
 			// label14
 			this.label14.AutoSize = true;
-			this.label14.Location = new System.Drawing.Point(298, 112);
+			this.label14.Location = new System.Drawing.Point(324, 112);
 			this.label14.Name = "label14";
 			this.label14.TabIndex = 17;
 			this.label14.Text = ":";
 			// betterListBoxsecond
 			this.betterListBoxsecond.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.betterListBoxsecond.Location = new System.Drawing.Point(308, 109);
+			this.betterListBoxsecond.Location = new System.Drawing.Point(334, 109);
 			this.betterListBoxsecond.Name = "betterListBoxsecond";
 			this.betterListBoxsecond.Size = new System.Drawing.Size(45, 21);
 			this.betterListBoxsecond.TabIndex = 18;
@@ -1032,12 +1045,14 @@ namespace viewerlp
 			this.checkBoxmic.AutoSize = true;
 			this.checkBoxmic.Location = new System.Drawing.Point(2, 32);
 			this.checkBoxmic.Name = "checkBoxmic";
+			this.checkBoxmic.Size = new System.Drawing.Size(80, 17);
 			this.checkBoxmic.TabIndex = 3;
 			this.checkBoxmic.Text = "Microphone";
 			// checkBoxsystem
 			this.checkBoxsystem.AutoSize = true;
 			this.checkBoxsystem.Location = new System.Drawing.Point(110, 32);
 			this.checkBoxsystem.Name = "checkBoxsystem";
+			this.checkBoxsystem.Size = new System.Drawing.Size(56, 17);
 			this.checkBoxsystem.TabIndex = 4;
 			this.checkBoxsystem.Text = "System";
 			// groupBox3
@@ -1059,9 +1074,9 @@ namespace viewerlp
 			this.label8.TabIndex = 0;
 			this.label8.Text = "Recording name";
 			// textBoxmediafilename
-			this.textBoxmediafilename.Location = new System.Drawing.Point(100, 17);
+			this.textBoxmediafilename.Location = new System.Drawing.Point(142, 17);
 			this.textBoxmediafilename.Name = "textBoxmediafilename";
-			this.textBoxmediafilename.Size = new System.Drawing.Size(150, 20);
+			this.textBoxmediafilename.Size = new System.Drawing.Size(110, 20);
 			this.textBoxmediafilename.TabIndex = 1;
 			this.textBoxmediafilename.Text = "my media file";
 			// label9
@@ -1071,15 +1086,16 @@ namespace viewerlp
 			this.label9.TabIndex = 2;
 			this.label9.Text = "Photo name";
 			// textBoxsnapshotfilename
-			this.textBoxsnapshotfilename.Location = new System.Drawing.Point(100, 43);
+			this.textBoxsnapshotfilename.Location = new System.Drawing.Point(142, 43);
 			this.textBoxsnapshotfilename.Name = "textBoxsnapshotfilename";
-			this.textBoxsnapshotfilename.Size = new System.Drawing.Size(150, 20);
+			this.textBoxsnapshotfilename.Size = new System.Drawing.Size(110, 20);
 			this.textBoxsnapshotfilename.TabIndex = 3;
 			this.textBoxsnapshotfilename.Text = "my photo file";
 			// checkBox1
 			this.checkBox1.AutoSize = true;
 			this.checkBox1.Location = new System.Drawing.Point(8, 74);
 			this.checkBox1.Name = "checkBox1";
+			this.checkBox1.Size = new System.Drawing.Size(104, 17);
 			this.checkBox1.TabIndex = 4;
 			this.checkBox1.Text = "Overwrite file";
 			// panel6

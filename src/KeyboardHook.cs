@@ -2,7 +2,7 @@
  * Global hotkeys: KeyboardHook registers key combinations with user32 RegisterHotKey on the handle
  * of a hidden NativeWindow it creates, and turns each WM_HOTKEY that window receives into a
  * KeyPressed event on the thread that created the hook (the UI thread). Dispose unregisters every
- * id and destroys the window.
+ * id and destroys the window (under Mono it only lets it go).
  */
 using System;
 using System.Runtime.InteropServices;
@@ -25,8 +25,13 @@ namespace viewerlp {
             
             public event EventHandler<KeyPressedEventArgs> KeyPressed;
             
+            /// <summary>
+            /// The caption is set because Mono's X11 driver fails on a null one.
+            /// </summary>
             public Window() {
-                this.CreateHandle(new CreateParams());
+                CreateParams cp = new CreateParams();
+                cp.Caption = string.Empty;
+                this.CreateHandle(cp);
             }
             
             /// <summary>
@@ -44,8 +49,17 @@ namespace viewerlp {
                 }
             }
             
+            /// <summary>
+            /// Mono's X11 driver can only destroy the windows of controls, so under Mono the hidden
+            /// window is only let go and goes away with the process.
+            /// </summary>
             public void Dispose() {
-                this.DestroyHandle();
+                if (Type.GetType("Mono.Runtime") != null) {
+                    this.ReleaseHandle();
+                }
+                else {
+                    this.DestroyHandle();
+                }
             }
         }
         
