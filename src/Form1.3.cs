@@ -691,7 +691,7 @@ namespace viewerlp {
         /// Scrolling the list also selects the item now shown at the top. The user can pick a frame
         /// rate just by scrolling, and the Console line only traces the scroll position.
         /// </summary>
-        private void comboBox2_Scroll(object Sender, BetterListBox.BetterListBoxScrollArgs e)
+        private void comboBox2_Scroll(object Sender, BetterListBoxScrollArgs e)
         {
             Console.WriteLine("Scroll to {0}, tracking={1}", e.Top, e.Tracking);
             comboBox2.SelectedIndex = comboBox2.TopIndex;

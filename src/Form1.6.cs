@@ -35,6 +35,8 @@ using Clipboard = System.Windows.Forms.Clipboard;
 
 namespace viewerlp
 {
+	using BetterListBox = global::BetterListBox.BetterListBox;
+
 	public partial class Form1 : Form
 	{
 		/// <summary>
