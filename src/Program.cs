@@ -85,7 +85,7 @@ namespace viewerlp {
                 Application.SetCompatibleTextRenderingDefault(false);
                 // Run blocks until the main form closes, so the mutex is released only after the
                 // viewer shuts down.
-                Application.Run(new Form1());
+                Application.Run(CreateMainForm());
 
                 //allow other instances to run again
                 mutex.ReleaseMutex();
@@ -97,6 +97,14 @@ namespace viewerlp {
                 NativeMethods.PostMessage((IntPtr)NativeMethods.HWND_BROADCAST,
    NativeMethods.WM_SHOWME, IntPtr.Zero, IntPtr.Zero);
             }
+        }
+        /// <summary>
+        /// Form1 is created apart from Main, so that a runtime without WPF (Mono) fails only when
+        /// the main form opens, after the trial check and the single-instance check.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static Form CreateMainForm() {
+            return new Form1();
         }
         static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e) {
             // ToString includes the stack trace, but showing it does not stop the process from
