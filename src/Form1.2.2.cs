@@ -36,7 +36,7 @@ namespace viewerlp
                 if (recordingmedia == true)
                 {
                     //CHANGE THE RECORDING RED BUTTON IMAGE TO THE RECORD WITHOUT THE RED CIRCLE
-                    Uri uri1 = new Uri(Path.Combine(Application.StartupPath, "Resources/recbtn.png"), UriKind.Relative);
+                    Uri uri1 = new Uri(Path.Combine(Application.StartupPath, "Resources/recbtn.png"), UriKind.Absolute);
                     BitmapFrame theBitmapFrame1 = BitmapFrame.Create(uri1);
                     brush2.ImageSource = theBitmapFrame1;
                     ellipse.Fill = brush2;
@@ -228,7 +228,7 @@ namespace viewerlp
             catch (Exception ex)
             {
                 //CHANGE THE RECORDING RED BUTTON IMAGE TO THE RECORD WITHOUT THE RED CIRCLE
-                Uri uri1 = new Uri(Path.Combine(Application.StartupPath, "Resources/recbtn.png"), UriKind.Relative);
+                Uri uri1 = new Uri(Path.Combine(Application.StartupPath, "Resources/recbtn.png"), UriKind.Absolute);
                 BitmapFrame theBitmapFrame1 = BitmapFrame.Create(uri1);
                 brush2.ImageSource = theBitmapFrame1;
                 ellipse.Fill = brush2;

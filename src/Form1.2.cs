@@ -36,7 +36,7 @@ namespace viewerlp
             // A single press swaps in the pressed image and calls StopRecording.
             if (e.ClickCount == 1)
             {
-                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtnpressed.png"), System.UriKind.Relative);
+                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtnpressed.png"), System.UriKind.Absolute);
                 System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                 this.brush1.ImageSource = image;
                 this.ellipse1.Fill = this.brush1;
@@ -46,7 +46,7 @@ namespace viewerlp
             // stop again. It only puts the elapsed-time label back to 00:00:00.
             if (e.ClickCount > 1)
             {
-                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtnpressed.png"), System.UriKind.Relative);
+                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtnpressed.png"), System.UriKind.Absolute);
                 System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                 this.brush1.ImageSource = image;
                 this.ellipse1.Fill = this.brush1;
@@ -60,7 +60,7 @@ namespace viewerlp
         /// </summary>
         private void ellipse1_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtn.png"), System.UriKind.Relative);
+            System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtn.png"), System.UriKind.Absolute);
             System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
             this.brush1.ImageSource = image;
             this.ellipse1.Fill = this.brush1;
@@ -82,7 +82,7 @@ namespace viewerlp
         /// </summary>
         private void ellipse1_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtnenter.png"), System.UriKind.Relative);
+            System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtnenter.png"), System.UriKind.Absolute);
             System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
             this.brush1.ImageSource = image;
             this.ellipse1.Fill = this.brush1;
@@ -110,14 +110,14 @@ namespace viewerlp
             {
                 if (this.InPause == true)
                 {
-                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath , "Resources/recbtnenter.png"), System.UriKind.Relative);
+                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath , "Resources/recbtnenter.png"), System.UriKind.Absolute);
                     System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                     this.brush2.ImageSource = image; 
                     this.ellipse.Fill = this.brush2; 
                 }
                 if (this.InPause == false)
                 {
-                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtntwo.png"), System.UriKind.Relative);
+                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtntwo.png"), System.UriKind.Absolute);
                     System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                     this.brush2.ImageSource = image;
                     this.ellipse.Fill = this.brush2;
@@ -127,7 +127,7 @@ namespace viewerlp
             // holds.
             if (this.recordingmedia == false)
             {
-                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnenter.png"), System.UriKind.Relative);
+                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnenter.png"), System.UriKind.Absolute);
                 System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                 this.brush2.ImageSource = image;
                 this.ellipse.Fill = this.brush2;
@@ -169,7 +169,7 @@ namespace viewerlp
             {
                 if (this.InPause == false && this.terminated == false)
                 {
-                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtntwopressed.png"), System.UriKind.Relative);
+                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtntwopressed.png"), System.UriKind.Absolute);
                     System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                     this.brush2.ImageSource = image;
                     this.ellipse.Fill = this.brush2;
@@ -179,7 +179,7 @@ namespace viewerlp
                 }
                 if (this.InPause == true && this.terminated == false)
                 {
-                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnpressed.png"), System.UriKind.Relative);
+                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnpressed.png"), System.UriKind.Absolute);
                     System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                     this.brush2.ImageSource = image;
                     this.ellipse.Fill = this.brush2;
@@ -192,7 +192,7 @@ namespace viewerlp
             // Otherwise the press changes nothing visible here.
             if (this.recordingmedia == false  && this.mixingcompleted == true)
             {
-                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnpressed.png"), System.UriKind.Relative);
+                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnpressed.png"), System.UriKind.Absolute);
                 System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                 this.brush2.ImageSource = image;
                 this.ellipse.Fill = this.brush2;
@@ -215,14 +215,14 @@ namespace viewerlp
             {
                 if (this.InPause == true)
                 {
-                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), System.UriKind.Relative);
+                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), System.UriKind.Absolute);
                     System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                     this.brush2.ImageSource = image; 
                     this.ellipse.Fill = this.brush2; 
                 }
                 if (this.InPause == false)
                 {
-                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtn.png"), System.UriKind.Relative);
+                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtn.png"), System.UriKind.Absolute);
                     System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                     this.brush2.ImageSource = image;
                     this.ellipse.Fill = this.brush2;
@@ -230,7 +230,7 @@ namespace viewerlp
             }
             if (this.recordingmedia == false)
             {
-                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), System.UriKind.Relative);
+                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), System.UriKind.Absolute);
                 System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                 this.brush2.ImageSource = image;
                 this.ellipse.Fill = this.brush2;
@@ -256,7 +256,7 @@ namespace viewerlp
             {
                 if (this.InPause == true)
                 {
-                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnenter.png"), System.UriKind.Relative);
+                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnenter.png"), System.UriKind.Absolute);
                     System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                     this.brush2.ImageSource = image;
                     this.ellipse.Fill = this.brush2;
@@ -271,7 +271,7 @@ namespace viewerlp
                 }
                 if (this.InPause == false)
                 {
-                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtntwo.png"), System.UriKind.Relative);
+                    System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtntwo.png"), System.UriKind.Absolute);
                     System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                     this.brush2.ImageSource = image;
                     this.ellipse.Fill = this.brush2;
@@ -290,7 +290,7 @@ namespace viewerlp
             // mixingcompleted is true.
             if (this.recordingmedia == false)
             {
-                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnenter.png"), System.UriKind.Relative);
+                System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnenter.png"), System.UriKind.Absolute);
                 System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                 this.brush2.ImageSource = image;
                 this.ellipse.Fill = this.brush2;
@@ -673,7 +673,7 @@ namespace viewerlp
                     {
                         if (this.InPause == false && this.terminated == false)
                         {
-                            System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtntwopressed.png"), System.UriKind.Relative);
+                            System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtntwopressed.png"), System.UriKind.Absolute);
                             System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                             this.brush2.ImageSource = image;
                             this.ellipse.Fill = this.brush2;
@@ -683,7 +683,7 @@ namespace viewerlp
                         }
                         if (this.InPause == true && this.terminated == false)
                         {
-                            System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnpressed.png"), System.UriKind.Relative);
+                            System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnpressed.png"), System.UriKind.Absolute);
                             System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                             this.brush2.ImageSource = image;
                             this.ellipse.Fill = this.brush2;
@@ -694,7 +694,7 @@ namespace viewerlp
                     }
                     if (this.recordingmedia == false && this.mixingcompleted == true)
                     {
-                        System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnpressed.png"), System.UriKind.Relative);
+                        System.Uri location = new System.Uri(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtnpressed.png"), System.UriKind.Absolute);
                         System.Windows.Media.Imaging.BitmapFrame image = System.Windows.Media.Imaging.BitmapFrame.Create(location);
                         this.brush2.ImageSource = image;
                         this.ellipse.Fill = this.brush2;

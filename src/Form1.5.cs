@@ -189,7 +189,7 @@ namespace viewerlp
                                 {
                                     System.Windows.Forms.MessageBox.Show("No puedes iniciar una grabación sin un dispositivo de Audio.", "Número de Dispositivos de Audio: " + audiodevices.Count.ToString());
                                 }
-                                Uri uri = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Relative);
+                                Uri uri = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Absolute);
                                 BitmapFrame frame = BitmapFrame.Create(uri);
                                 brush2.ImageSource = frame;
                                 ellipse.Fill = brush2;
@@ -227,7 +227,7 @@ namespace viewerlp
                             label3.Text = "Estado: Grabando";
                         }
                         // The round button now shows the pause icon to signal an active recording.
-                        Uri uri1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtn.png"), UriKind.Relative);
+                        Uri uri1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtn.png"), UriKind.Absolute);
                         BitmapFrame frame1 = BitmapFrame.Create(uri1);
                         brush2.ImageSource = frame1;
                         ellipse.Fill = brush2;
@@ -394,7 +394,7 @@ namespace viewerlp
                                             {
                                                 System.Windows.Forms.MessageBox.Show("No puedes iniciar una grabación sin un dispositivo de Audio.", "Número de Dispositivos de Audio: " + audiodevices.Count.ToString());
                                             }
-                                            Uri uri1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Relative);
+                                            Uri uri1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Absolute);
                                             BitmapFrame frame1 = BitmapFrame.Create(uri1);
                                             brush2.ImageSource = frame1;
                                             ellipse.Fill = brush2;
@@ -432,7 +432,7 @@ namespace viewerlp
                                     {
                                         label3.Text = "Estado: Grabando";
                                     }
-                                    Uri uri = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtn.png"), UriKind.Relative);
+                                    Uri uri = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtn.png"), UriKind.Absolute);
                                     BitmapFrame frame = BitmapFrame.Create(uri);
                                     brush2.ImageSource = frame;
                                     ellipse.Fill = brush2;
@@ -574,7 +574,7 @@ namespace viewerlp
                                             {
                                                 System.Windows.Forms.MessageBox.Show("No puedes iniciar una grabación sin un dispositivo de Audio.", "Número de Dispositivos de Audio: " + audiodevices.Count.ToString());
                                             }
-                                            Uri uri2 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Relative);
+                                            Uri uri2 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Absolute);
                                             BitmapFrame frame2 = BitmapFrame.Create(uri2);
                                             brush2.ImageSource = frame2;
                                             ellipse.Fill = brush2;
@@ -611,7 +611,7 @@ namespace viewerlp
                                     {
                                         label3.Text = "Estado: Grabando";
                                     }
-                                    Uri uri1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtn.png"), UriKind.Relative);
+                                    Uri uri1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/pauserecbtn.png"), UriKind.Absolute);
                                     BitmapFrame frame1 = BitmapFrame.Create(uri1);
                                     brush2.ImageSource = frame1;
                                     ellipse.Fill = brush2;
@@ -665,7 +665,7 @@ namespace viewerlp
                         catch { }
                     }
                     // The button goes back to the record icon.
-                    Uri uri1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Relative);
+                    Uri uri1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Absolute);
                     BitmapFrame frame1 = BitmapFrame.Create(uri1);
                     brush2.ImageSource = frame1;
                     ellipse.Fill = brush2;

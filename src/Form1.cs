@@ -370,21 +370,21 @@ namespace viewerlp
             // The resting images are loaded from the Resources folder under the application's
             // startup path: recbtn for ellipse, stoprecbtn for ellipse1 and openfolderleave for
             // rectangle1.
-            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), System.UriKind.Relative);
+            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), System.UriKind.Absolute);
             var src = System.Windows.Media.Imaging.BitmapFrame.Create(url);
 
             brush2.ImageSource = src;
 
             ellipse.Fill = brush2;
 
-            var url1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtn.png"), System.UriKind.Relative);
+            var url1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtn.png"), System.UriKind.Absolute);
             var src1 = System.Windows.Media.Imaging.BitmapFrame.Create(url1);
 
             brush1.ImageSource = src1;
 
             ellipse1.Fill = brush1;
 
-            var url2 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/openfolderleave.png"), System.UriKind.Relative);
+            var url2 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/openfolderleave.png"), System.UriKind.Absolute);
             var src2 = System.Windows.Media.Imaging.BitmapFrame.Create(url2);
 
             brush3.ImageSource = src2;
@@ -900,7 +900,7 @@ namespace viewerlp
         /// </summary>
         private void rectangle1_PreviewMouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/openfolderenter.png"), System.UriKind.Relative);
+            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/openfolderenter.png"), System.UriKind.Absolute);
             var src = System.Windows.Media.Imaging.BitmapFrame.Create(url);
             brush3.ImageSource = src;
 
@@ -914,7 +914,7 @@ namespace viewerlp
         /// </summary>
         private void rectangle1_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/openfolderpressed.png"), System.UriKind.Relative);
+            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/openfolderpressed.png"), System.UriKind.Absolute);
             var src = System.Windows.Media.Imaging.BitmapFrame.Create(url);
             brush3.ImageSource = src;
 
@@ -930,7 +930,7 @@ namespace viewerlp
         /// </summary>
         private void rectangle1_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/openfolderleave.png"), System.UriKind.Relative);
+            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/openfolderleave.png"), System.UriKind.Absolute);
             var src = System.Windows.Media.Imaging.BitmapFrame.Create(url);
             brush3.ImageSource = src;
 
@@ -952,7 +952,7 @@ namespace viewerlp
         /// </summary>
         private void rectangle1_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/openfolderenter.png"), System.UriKind.Relative);
+            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/openfolderenter.png"), System.UriKind.Absolute);
             var src = System.Windows.Media.Imaging.BitmapFrame.Create(url);
             brush3.ImageSource = src;
 
@@ -975,7 +975,7 @@ namespace viewerlp
         /// </summary>
         private void ellipse1_PreviewMouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtnenter.png"), System.UriKind.Relative);
+            var url = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/stoprecbtnenter.png"), System.UriKind.Absolute);
             var src = System.Windows.Media.Imaging.BitmapFrame.Create(url);
             brush1.ImageSource = src;
 
