@@ -130,7 +130,8 @@ namespace viewerlp {
         
         /// <summary>
         /// Handlers are attached before PrepareForm runs, so selecting the first video device
-        /// inside PrepareForm already fires comboBoxvideodevice_SelectedIndexChanged. Alt+N starts
+        /// inside PrepareForm fires comboBoxvideodevice_SelectedIndexChanged, which lists that
+        /// device's resolutions once. Alt+N starts
         /// a recording and Alt+M stops one.
         /// </summary>
         public HighEfficiencyRecordingForm() {
@@ -143,7 +144,6 @@ namespace viewerlp {
             this.buttonstoprecording.Click += new EventHandler(buttonstoprecording_Click);
             this.buttonstartrecording.Click += new EventHandler(buttonstartrecording_Click);
             this.PrepareForm();
-            this.getCapabilities();
             this.keyboardhook = new KeyboardHook();
             this.keyboardhook.KeyPressed += new EventHandler<KeyPressedEventArgs>(
                         keyboardhook_KeyPressed
