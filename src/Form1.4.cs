@@ -353,6 +353,7 @@ namespace viewerlp
 					{
 						this.customnewwidth = 2544;
 					}
+					this.videoplayer.NewFrame -= this.videoplayer_NewFrame;
 					this.videoplayer.NewFrame += this.videoplayer_NewFrame;
 					this.videoplayer.Start();
 					this.newwidth = this.customnewwidth;
@@ -618,6 +619,7 @@ namespace viewerlp
 					}
 					this.newheigh = this.customnewheight;
 					this.newwidth = this.customnewwidth;
+					this.videoplayer.NewFrame -= this.videoplayer_NewFrame;
 					this.videoplayer.NewFrame += this.videoplayer_NewFrame;
 					this.videoplayer.Start();
 					this.solocamera = true;
@@ -665,6 +667,7 @@ namespace viewerlp
 					}
 					this.newheigh = this.customnewheight;
 					this.newwidth = this.customnewwidth;
+					this.videoplayer.NewFrame -= this.videoplayer_NewFrame;
 					this.videoplayer.NewFrame += this.videoplayer_NewFrame;
 					this.videoplayer.Start();
 					this.companion = new System.Timers.Timer();

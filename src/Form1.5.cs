@@ -82,6 +82,7 @@ namespace viewerlp
                     // Audio-only path. Sound goes straight into a WAV file through writersound.
                     if (audiomode)
                     {
+                        audiovideo = false;
                         // SpecialFolder.Personal is the user's Documents folder, and every output
                         // path is built under it.
                         string documentspath = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
@@ -522,9 +523,6 @@ namespace viewerlp
                                                 waveOut.Init(waveProvider);
                                                 wavein.StartRecording();
                                                 waveOut.Play();
-                                                wavein = new WaveIn();
-                                                wavein.DataAvailable += wavein_DataAvailable;
-                                                wavein.StartRecording();
                                                 recordmic = true;
                                             }
                                             else
@@ -937,19 +935,22 @@ namespace viewerlp
                 stream3.Height = newheigh;
                 SharpAvi.Codecs.MotionJpegVideoEncoderWpf motionjpegencoder = new SharpAvi.Codecs.MotionJpegVideoEncoderWpf(newwidth, newheigh, 100);
                 stream3.Codec = motionjpegencoder.Codec;
-                // Only 32, 24 and 16 from comboBox1 change the stream depth. Unlike the mixed
-                // worker, this one does not set multiplier.
+                // Only 32, 24 and 16 from comboBox1 change the stream depth. As in the mixed
+                // worker, multiplier gets the bytes per pixel.
                 bitsperpixel = Convert.ToInt32(comboBox1.Text);
                 if (bitsperpixel == 32)
                 {
+                    multiplier = 4;
                     stream3.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp32;
                 }
                 if (bitsperpixel == 24)
                 {
+                    multiplier = 3;
                     stream3.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp24;
                 }
                 if (bitsperpixel == 16)
                 {
+                    multiplier = 2;
                     stream3.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp16;
                 }
             }
