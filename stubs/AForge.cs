@@ -45,7 +45,7 @@ namespace AForge.Video
         private readonly ManualResetEvent stopEvent = new ManualResetEvent(false);
         private Thread thread;
         internal Func<int> Interval;
-        internal int FramesReceived;
+        private int framesReceived;
 
         internal FrameLoop(Func<Bitmap> grab, Action<Bitmap> deliver)
         {
@@ -58,13 +58,19 @@ namespace AForge.Video
             get { return thread != null && thread.IsAlive; }
         }
 
+        /// <summary>The frames received since the last read; the count starts again from zero.</summary>
+        internal int FramesReceived
+        {
+            get { return Interlocked.Exchange(ref framesReceived, 0); }
+        }
+
         internal void Start()
         {
             if (IsRunning)
             {
                 return;
             }
-            FramesReceived = 0;
+            framesReceived = 0;
             stopEvent.Reset();
             thread = new Thread(Run) { IsBackground = true };
             thread.Start();
@@ -93,7 +99,7 @@ namespace AForge.Video
                 {
                     using (Bitmap frame = grab())
                     {
-                        FramesReceived++;
+                        Interlocked.Increment(ref framesReceived);
                         deliver(frame);
                     }
                 }
@@ -273,6 +279,7 @@ namespace AForge.Video.DirectShow
     public class VideoCaptureDevice : IVideoSource
     {
         private readonly FrameLoop loop;
+        private int framesDrawn;
 
         public VideoCaptureDevice()
         {
@@ -356,7 +363,7 @@ namespace AForge.Video.DirectShow
         private Bitmap Draw()
         {
             Size size = Resolution.FrameSize;
-            int n = loop.FramesReceived;
+            int n = framesDrawn++;
             Bitmap frame = new Bitmap(size.Width, size.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             using (Graphics graphics = Graphics.FromImage(frame))
             using (Brush background = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(Point.Empty, size), Color.SteelBlue, Color.DarkOrange, 45f))

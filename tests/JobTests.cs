@@ -50,9 +50,24 @@ namespace viewerlp.Tests
             return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
 
-        /// <summary>Sets the trial's expiry, runs body and puts the old value back.</summary>
+        /// <summary>Sets the trial's expiry, runs body and leaves the registry as it found it:
+        /// the old value back, or the keys it had to create removed.</summary>
         private static void WithExpiry(DateTime expiry, Action body)
         {
+            string created = null;
+            string path = null;
+            foreach (string part in TrialKey.Split('\\'))
+            {
+                path = path == null ? part : path + "\\" + part;
+                using (RegistryKey existing = Registry.CurrentUser.OpenSubKey(path))
+                {
+                    if (existing == null)
+                    {
+                        created = path;
+                        break;
+                    }
+                }
+            }
             RegistryKey key = Registry.CurrentUser.CreateSubKey(TrialKey);
             object old = key.GetValue("expiry");
             key.SetValue("expiry", expiry.Ticks, RegistryValueKind.QWord);
@@ -63,16 +78,23 @@ namespace viewerlp.Tests
             }
             finally
             {
-                key = Registry.CurrentUser.CreateSubKey(TrialKey);
-                if (old != null)
+                if (created != null)
                 {
-                    key.SetValue("expiry", old, RegistryValueKind.QWord);
+                    Registry.CurrentUser.DeleteSubKeyTree(created);
                 }
                 else
                 {
-                    key.DeleteValue("expiry");
+                    key = Registry.CurrentUser.CreateSubKey(TrialKey);
+                    if (old != null)
+                    {
+                        key.SetValue("expiry", old, RegistryValueKind.QWord);
+                    }
+                    else
+                    {
+                        key.DeleteValue("expiry");
+                    }
+                    key.Close();
                 }
-                key.Close();
             }
         }
 
@@ -137,6 +159,8 @@ namespace viewerlp.Tests
                 form.Show();
                 ((TextBox)form.Controls.Find("textBoxmedianame", true)[0]).Text = name;
                 ((ComboBox)form.Controls.Find("comboBoxcountdown", true)[0]).SelectedIndex = 0;
+                ComboBox resolutions = (ComboBox)form.Controls.Find("comboBoxvideoresolution", true)[0];
+                resolutions.SelectedIndex = resolutions.Items.Count - 1;
                 Click(form, "buttonstart");
                 // The camera runs: the screen saver is kept off.
                 Assert.False(ScreenSaver.GetScreenSaverActive());
@@ -150,7 +174,7 @@ namespace viewerlp.Tests
             });
             try
             {
-                Assert.Contains("codec_name=mjpeg|width=640|height=480", Probe(folder + name + ".avi"));
+                Assert.Contains("codec_name=mjpeg|width=1280|height=720", Probe(folder + name + ".avi"));
                 Assert.Contains("codec_name=pcm_s16le", Probe(folder + name + "(1).avi"));
             }
             finally
