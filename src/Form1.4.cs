@@ -223,6 +223,10 @@ namespace viewerlp
 				FilterInfoCollection filterInfoCollection = new FilterInfoCollection(FilterCategory.AudioInputDevice);
 				if (filterInfoCollection != null && filterInfoCollection.Count > 0)
 				{
+					if (this.comboBoxaudiodevice.Items.Count > 0)
+					{
+						this.comboBoxaudiodevice.Items.Clear();
+					}
 					foreach (object obj2 in filterInfoCollection)
 					{
 						FilterInfo filterInfo2 = (FilterInfo)obj2;
