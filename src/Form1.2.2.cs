@@ -280,6 +280,46 @@ namespace viewerlp
                         wavein = null;
                     }
                 }
+                if (wasapi != null)
+                {
+                    try
+                    {
+                        wasapi.StopRecording();
+                        wasapi.Dispose();
+                        wasapi = null;
+                    }
+                    catch
+                    {
+                        wasapi.Dispose();
+                        wasapi = null;
+                    }
+                }
+                if (waveOut != null)
+                {
+                    try
+                    {
+                        waveOut.Stop();
+                        waveOut.Dispose();
+                        waveOut = null;
+                    }
+                    catch
+                    {
+                        waveOut.Dispose();
+                        waveOut = null;
+                    }
+                }
+                if (mixedavi != null)
+                {
+                    try
+                    {
+                        mixedavi.Close();
+                        mixedavi = null;
+                    }
+                    catch
+                    {
+                        mixedavi = null;
+                    }
+                }
                 // videopermise is cleared only on this failure path.
                 recordingmedia = false;
                 InPause = false;

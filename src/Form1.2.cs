@@ -525,14 +525,15 @@ namespace viewerlp
                         videoplayer.SignalToStop();
                         videoplayer.WaitForStop();
                         // Passes two fixed flag values to SetThreadExecutionState, then restores
-                        // the screen saver timeout from screensavertimeout if the screen saver
-                        // reports itself active.
+                        // the screen saver timeout from screensavertimeout if capture turned the
+                        // screen saver off.
                         MiscNativeMethods.SetThreadExecutionState(0x80000000u);
                         MiscNativeMethods.SetThreadExecutionState(0x00000001u);
-                        if (ScreenSaver.GetScreenSaverActive())
+                        if (screensavertimeout != 0)
                         {
                             ScreenSaver.SetScreenSaverTimeout(screensavertimeout);
                             ScreenSaver.SetScreenSaverActive(1);
+                            screensavertimeout = 0;
                         }
                     }
                     // Direct recording starts only after any pending mixing has finished. The main

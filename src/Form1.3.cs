@@ -988,15 +988,16 @@ namespace viewerlp {
                 {
                     videoplayer.SignalToStop();
                     videoplayer.WaitForStop();
-                    // Resets the thread execution state with two native calls. If the screen saver
-                    // is active, its timeout is set back to the value held in screensavertimeout
-                    // and it is switched on again.
+                    // Resets the thread execution state with two native calls. If capture turned
+                    // the screen saver off, its timeout is set back to the value held in
+                    // screensavertimeout and it is switched on again.
                     MiscNativeMethods.SetThreadExecutionState(0x80000000U);
                     MiscNativeMethods.SetThreadExecutionState(0x00000001U);
-                    if (ScreenSaver.GetScreenSaverActive())
+                    if (screensavertimeout != 0)
                     {
                         ScreenSaver.SetScreenSaverTimeout(screensavertimeout);
                         ScreenSaver.SetScreenSaverActive(1);
+                        screensavertimeout = 0;
                     }
                 }
                 // Loops until mixingcompleted becomes true, rewriting the status label on each
@@ -1180,10 +1181,11 @@ namespace viewerlp {
                         otherresolution = false;
                         MiscNativeMethods.SetThreadExecutionState(0x80000000U);
                         MiscNativeMethods.SetThreadExecutionState(0x00000001U);
-                        if (ScreenSaver.GetScreenSaverActive())
+                        if (screensavertimeout != 0)
                         {
                             ScreenSaver.SetScreenSaverTimeout(screensavertimeout);
                             ScreenSaver.SetScreenSaverActive(1);
+                            screensavertimeout = 0;
                         }
                     }
                     // ChangeResolution runs whether or not the preview was running. It is the only
@@ -1202,10 +1204,11 @@ namespace viewerlp {
                         otherresolution = false;
                         MiscNativeMethods.SetThreadExecutionState(0x80000000U);
                         MiscNativeMethods.SetThreadExecutionState(0x00000001U);
-                        if (ScreenSaver.GetScreenSaverActive())
+                        if (screensavertimeout != 0)
                         {
                             ScreenSaver.SetScreenSaverTimeout(screensavertimeout);
                             ScreenSaver.SetScreenSaverActive(1);
+                            screensavertimeout = 0;
                         }
                     }
                     // In screen mode the resolution change is made by reloading the screen source

@@ -80,6 +80,7 @@ namespace viewerlp
 				this.buttonStop.Enabled = false;
 				this.buttonhighefficiency.Enabled = true;
 				this.screenmode = false;
+				this.soloscreen = false;
 				if (this.cameramodeispermited)
 				{
 					this.buttoncamera.Enabled = false;
@@ -411,10 +412,11 @@ namespace viewerlp
 				}
 				MiscNativeMethods.SetThreadExecutionState(2147483648u);
 				MiscNativeMethods.SetThreadExecutionState(1u);
-				if (ScreenSaver.GetScreenSaverActive())
+				if (this.screensavertimeout != 0)
 				{
 					ScreenSaver.SetScreenSaverTimeout(this.screensavertimeout);
 					ScreenSaver.SetScreenSaverActive(1);
+					this.screensavertimeout = 0;
 				}
 				this.soloscreen = false;
 				this.buttonStart.Enabled = false;
@@ -695,7 +697,6 @@ namespace viewerlp
 				// The error path stops the player, detaches the source, shows the error and
 				// restores the execution state and the screen saver settings saved when capture
 				// began.
-				this.solocamera = false;
 				if (this.videoplayer.IsRunning)
 				{
 					this.videoplayer.Stop();
@@ -714,6 +715,7 @@ namespace viewerlp
 					{
 					}
 				}
+				this.solocamera = false;
 				if (this.videoplayer.VideoSource != null)
 				{
 					this.videoplayer.VideoSource = null;
@@ -724,10 +726,11 @@ namespace viewerlp
 				this.exception.Focus();
 				MiscNativeMethods.SetThreadExecutionState(2147483648u);
 				MiscNativeMethods.SetThreadExecutionState(1u);
-				if (ScreenSaver.GetScreenSaverActive())
+				if (this.screensavertimeout != 0)
 				{
 					ScreenSaver.SetScreenSaverTimeout(this.screensavertimeout);
 					ScreenSaver.SetScreenSaverActive(1);
+					this.screensavertimeout = 0;
 				}
 				this.buttonStart.Enabled = false;
 				this.buttonStop.Enabled = false;
@@ -762,10 +765,11 @@ namespace viewerlp
 				this.companion = null;
 				MiscNativeMethods.SetThreadExecutionState(2147483648u);
 				MiscNativeMethods.SetThreadExecutionState(1u);
-				if (ScreenSaver.GetScreenSaverActive())
+				if (this.screensavertimeout != 0)
 				{
 					ScreenSaver.SetScreenSaverTimeout(this.screensavertimeout);
 					ScreenSaver.SetScreenSaverActive(1);
+					this.screensavertimeout = 0;
 				}
 			}
 			catch (Exception ex)
@@ -919,18 +923,21 @@ namespace viewerlp
 				// pinned memory.
 				Bitmap bitmap = new Bitmap(w, H, num, System.Drawing.Imaging.PixelFormat.Format32bppArgb, gchandle.AddrOfPinnedObject());
 				bitmap.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+				bitmap.Dispose();
 				gchandle.Free();
 			}
 			if (this.bitsperpixel == 24)
 			{
 				Bitmap bitmap2 = new Bitmap(w, H, num, System.Drawing.Imaging.PixelFormat.Format24bppRgb, gchandle.AddrOfPinnedObject());
 				bitmap2.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+				bitmap2.Dispose();
 				gchandle.Free();
 			}
 			if (this.bitsperpixel == 16)
 			{
 				Bitmap bitmap3 = new Bitmap(w, H, num, System.Drawing.Imaging.PixelFormat.Format16bppArgb1555, gchandle.AddrOfPinnedObject());
 				bitmap3.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+				bitmap3.Dispose();
 				gchandle.Free();
 			}
 			return memoryStream.ToArray();
@@ -947,8 +954,10 @@ namespace viewerlp
 			Rectangle destRect2 = new Rectangle(0, 0, newX, newY);
 			// The new bitmap takes the default 32-bit ARGB format whatever the original's format.
 			Bitmap bitmap = new Bitmap(newX, newY);
-			Graphics graphics = Graphics.FromImage(bitmap);
-			graphics.DrawImage(original, destRect2, destRect, GraphicsUnit.Pixel);
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				graphics.DrawImage(original, destRect2, destRect, GraphicsUnit.Pixel);
+			}
 			return bitmap;
 		}
 		

@@ -384,9 +384,9 @@ namespace viewerlp
                                         else 
                                         {
                                             // With no input device the mixed recording is
-                                            // abandoned. The button goes back to the record icon
-                                            // and the method returns, leaving mixedavi created but
-                                            // without streams.
+                                            // abandoned. mixedavi is closed without streams, the
+                                            // button goes back to the record icon and the method
+                                            // returns.
                                             if (languagesettedenglish)
                                             {
                                                 System.Windows.Forms.MessageBox.Show("You can´t initiate a Recording process without an audio Input device.", "Number of Audio Devices: " + audiodevices.Count.ToString());
@@ -395,6 +395,8 @@ namespace viewerlp
                                             {
                                                 System.Windows.Forms.MessageBox.Show("No puedes iniciar una grabación sin un dispositivo de Audio.", "Número de Dispositivos de Audio: " + audiodevices.Count.ToString());
                                             }
+                                            mixedavi.Close();
+                                            mixedavi = null;
                                             Uri uri1 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Absolute);
                                             BitmapFrame frame1 = BitmapFrame.Create(uri1);
                                             brush2.ImageSource = frame1;
@@ -563,7 +565,7 @@ namespace viewerlp
                                         {
                                             // With no input device this path also returns early
                                             // and removes any file at audiopath. The AVI already
-                                            // opened at videopath is left as it is.
+                                            // opened at videopath is closed.
                                             if (languagesettedenglish)
                                             {
                                                 System.Windows.Forms.MessageBox.Show("You can´t initiate a Recording process without an audio Input device.", "Number of Audio Devices: " + audiodevices.Count.ToString());
@@ -572,6 +574,8 @@ namespace viewerlp
                                             {
                                                 System.Windows.Forms.MessageBox.Show("No puedes iniciar una grabación sin un dispositivo de Audio.", "Número de Dispositivos de Audio: " + audiodevices.Count.ToString());
                                             }
+                                            ko.Close();
+                                            ko = null;
                                             Uri uri2 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Absolute);
                                             BitmapFrame frame2 = BitmapFrame.Create(uri2);
                                             brush2.ImageSource = frame2;
@@ -622,14 +626,23 @@ namespace viewerlp
                 catch (Exception restart)
                 {
                     // Failure anywhere in setup puts the form back into the waiting state. The
-                    // video stream and writer references are cleared so a later start begins from
+                    // writers are closed and their references cleared so a later start begins from
                     // scratch.
                     recordingmedia = false;
                     InPause = false;
                     formatlocked = false;
                     videopermise = false;
                     stream3 = null;
+                    if (ko != null)
+                    {
+                        try { ko.Close(); } catch { }
+                    }
                     ko = null;
+                    if (mixedavi != null)
+                    {
+                        try { mixedavi.Close(); } catch { }
+                        mixedavi = null;
+                    }
                     if (languagesettedenglish)
                     {
                         label3.Text = "Status: Waiting...";
@@ -644,6 +657,16 @@ namespace viewerlp
                     {
                         wavein.Dispose();
                         wavein = null;
+                    }
+                    if (waveOut != null)
+                    {
+                        waveOut.Dispose();
+                        waveOut = null;
+                    }
+                    if (wasapi != null)
+                    {
+                        wasapi.Dispose();
+                        wasapi = null;
                     }
                     if (writersound != null)
                     {
@@ -874,10 +897,11 @@ namespace viewerlp
                 InPause = false;
                 formatlocked = true;
                 videopermise = true;
-                // The stream and writer references are dropped, so wasapi_DataAvailable sees a
-                // null audstream and skips writing.
+                // The writer is closed and the stream and writer references are dropped, so
+                // wasapi_DataAvailable sees a null audstream and skips writing.
                 vidstream = null;
                 audstream = null;
+                try { mixedavi.Close(); } catch { }
                 mixedavi = null;
                 System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
                 // The error details are reported the same way as in StartRecording's catch.
@@ -980,8 +1004,9 @@ namespace viewerlp
                 InPause = false;
                 formatlocked = true;
                 videopermise = true;
-                // Clearing stream3 and ko drops the video stream and its writer.
+                // Closing ko and clearing stream3 and ko drops the video stream and its writer.
                 stream3 = null;
+                try { ko.Close(); } catch { }
                 ko = null;
                 System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
                 exception.Text = restart.Message;

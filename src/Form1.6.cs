@@ -409,6 +409,9 @@ namespace viewerlp
 
 		private int y;
 
+		/// <summary>
+		/// Saved when capture turns the screen saver off; 0 while it is not off because of capture.
+		/// </summary>
 		private int screensavertimeout;
 
 		private bool audiovideo;

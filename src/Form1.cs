@@ -702,8 +702,8 @@ namespace viewerlp
 
         /// <summary>
         /// A left press starts a new selection. Clearing cropimage first means the previous crop
-        /// stops applying while the new rectangle is drawn. The press point becomes the anchor
-        /// corner.
+        /// stops applying while the new rectangle is drawn, and clearing the size means a release
+        /// on the press row or column gives no crop. The press point becomes the anchor corner.
         /// </summary>
         private void hu_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
@@ -715,6 +715,8 @@ namespace viewerlp
                     {
 
                         cropimage = false;
+                        cropwidth = 0;
+                        cropheight = 0;
 
 
                         cropinitialx = e.X;

@@ -43,8 +43,8 @@ namespace viewerlp {
         private Timer chrnos;
         private Stopwatch chronometer;
         /// <summary>
-        /// Screensaver timeout saved when the camera starts, so it can be written back when the
-        /// screensaver is re-enabled.
+        /// Screensaver timeout saved when the camera starts and turns the screensaver off, so it
+        /// can be written back when the screensaver is re-enabled; 0 while it is not off.
         /// </summary>
         private int screensavertimeout;
         
@@ -226,9 +226,10 @@ namespace viewerlp {
                 this.StopCamera();
                 MiscNativeMethods.SetThreadExecutionState(EsContinuous);
                 MiscNativeMethods.SetThreadExecutionState(EsSystemRequired);
-                if (viewerlp.ScreenSaver.GetScreenSaverActive() == true) {
+                if (this.screensavertimeout != 0) {
                     viewerlp.ScreenSaver.SetScreenSaverTimeout(this.screensavertimeout);
                     viewerlp.ScreenSaver.SetScreenSaverActive(1);
+                    this.screensavertimeout = 0;
                 }
                 this.keyboardhook.Dispose();
                 this.keyboardhook = null;
@@ -264,20 +265,20 @@ namespace viewerlp {
                 if (this.enablepreview == true) {
                     this.capture.PreviewWindow = null;
                     if (this.languageenglish == true) {
-                        this.buttonpreviewenable.Text = "Disable Preview";
+                        this.buttonpreviewenable.Text = "Enable Preview";
                     }
                     if (this.languagespanish == true) {
-                        this.buttonpreviewenable.Text = "Esconder Captura";
+                        this.buttonpreviewenable.Text = "Ver Captura";
                     }
                     this.enablepreview = false;
                 }
                 else {
                     this.capture.PreviewWindow = this.panel1;
                     if (this.languageenglish == true) {
-                        this.buttonpreviewenable.Text = "Enable Preview";
+                        this.buttonpreviewenable.Text = "Disable Preview";
                     }
                     if (this.languagespanish == true) {
-                        this.buttonpreviewenable.Text = "Ver Captura";
+                        this.buttonpreviewenable.Text = "Esconder Captura";
                     }
                     this.enablepreview = true;
                 }
@@ -353,12 +354,13 @@ namespace viewerlp {
         }
         
         /// <summary>
-        /// Any previous graph is disposed first, so a second Start Camera click rebuilds the graph
-        /// instead of leaking it.
+        /// Any recording on the previous graph is stopped and the graph disposed first, so a second
+        /// Start Camera click rebuilds the graph instead of leaking it.
         /// </summary>
         private void InitiateCamera() {
             try {
                 if (!(this.capture == null)) {
+                    this.StopRecording();
                     this.capture.Dispose();
                     this.capture = null;
                 }
@@ -415,9 +417,10 @@ namespace viewerlp {
                 // so cameraready is never left true without a usable capture.
                 MiscNativeMethods.SetThreadExecutionState(EsContinuous);
                 MiscNativeMethods.SetThreadExecutionState(EsSystemRequired);
-                if (viewerlp.ScreenSaver.GetScreenSaverActive() == true) {
+                if (this.screensavertimeout != 0) {
                     viewerlp.ScreenSaver.SetScreenSaverTimeout(this.screensavertimeout);
                     viewerlp.ScreenSaver.SetScreenSaverActive(1);
+                    this.screensavertimeout = 0;
                 }
                 if (!(this.capture == null)) {
                     this.capture.Dispose();
@@ -460,23 +463,21 @@ namespace viewerlp {
         }
         
         /// <summary>
-        /// Example with cou = 3: the ticks show 2, 1 and 0, and the tick that reaches 0 clears
-        /// countdowncounting. The next tick takes cou to -1, clears the label, disposes the timer
-        /// and starts recording, so recording begins after cou + 1 seconds.
+        /// Example with cou = 3: the ticks show 2, 1 and 0. The next tick takes cou to -1, clears
+        /// the label, disposes the timer, clears countdowncounting and starts recording, so
+        /// recording begins after cou + 1 seconds and Stop can cancel the countdown until then.
         /// </summary>
         private void countdown_Tick(object sender, EventArgs e) {
             --this.cou;
             Control.CheckForIllegalCrossThreadCalls = false;
             this.label8.Text = this.cou.ToString();
-            if (this.countdowncounting == false) {
+            if (this.cou < 0) {
                 this.label8.Text = "";
                 this.countdown.Stop();
                 this.countdown.Dispose();
                 this.countdown = null;
-                this.StartRecording();
-            }
-            if (this.cou == 0) {
                 this.countdowncounting = false;
+                this.StartRecording();
             }
         }
         

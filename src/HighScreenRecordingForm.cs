@@ -27,6 +27,9 @@ namespace viewerlp {
         private KeyboardHook keyboardhook;
         private System.Windows.Forms.Timer chrnos;
         private Stopwatch chronometer;
+        /// <summary>
+        /// Saved when recording turns the screensaver off; 0 while it is not off.
+        /// </summary>
         private int screensavertimeout;
         private int cou;
         private System.Windows.Forms.Timer countdown;
@@ -297,9 +300,10 @@ namespace viewerlp {
                     this.bitm = null;
                     MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS);
                     MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_SYSTEM_REQUIRED);
-                    if (viewerlp.ScreenSaver.GetScreenSaverActive() == true) {
+                    if (this.screensavertimeout != 0) {
                         viewerlp.ScreenSaver.SetScreenSaverTimeout(this.screensavertimeout);
                         viewerlp.ScreenSaver.SetScreenSaverActive(1);
+                        this.screensavertimeout = 0;
                     }
                 }
                 if (!(this.chrnos == null)) {

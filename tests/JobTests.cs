@@ -171,6 +171,8 @@ namespace viewerlp.Tests
                     Click(form, "buttonstoprecording");
                 }
                 form.Close();
+                // Closing the window puts the screen saver back on.
+                Assert.True(ScreenSaver.GetScreenSaverActive());
             });
             try
             {
