@@ -371,8 +371,8 @@ namespace viewerlp
 					// This execution-state pair is matched by the pair in the catch block and in
 					// StopCamera; the screen saver timeout is saved before turning it off so it
 					// can be restored when capture stops.
-					MiscNativeMethods.SetThreadExecutionState(2147483712u);
-					MiscNativeMethods.SetThreadExecutionState(2147483650u);
+					MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS | MiscNativeMethods.ES_AWAYMODE_REQUIRED);
+					MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS | MiscNativeMethods.ES_DISPLAY_REQUIRED);
 					if (ScreenSaver.GetScreenSaverActive())
 					{
 						this.screensavertimeout = ScreenSaver.GetScreenSaverTimeout();
@@ -410,8 +410,8 @@ namespace viewerlp
 				catch
 				{
 				}
-				MiscNativeMethods.SetThreadExecutionState(2147483648u);
-				MiscNativeMethods.SetThreadExecutionState(1u);
+				MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS);
+				MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_SYSTEM_REQUIRED);
 				if (this.screensavertimeout != 0)
 				{
 					ScreenSaver.SetScreenSaverTimeout(this.screensavertimeout);
@@ -633,8 +633,8 @@ namespace viewerlp
 					this.companion.Elapsed += this.companion_Elapsed;
 					this.companion.Interval = 1000.0;
 					this.companion.Start();
-					MiscNativeMethods.SetThreadExecutionState(2147483712u);
-					MiscNativeMethods.SetThreadExecutionState(2147483650u);
+					MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS | MiscNativeMethods.ES_AWAYMODE_REQUIRED);
+					MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS | MiscNativeMethods.ES_DISPLAY_REQUIRED);
 					if (ScreenSaver.GetScreenSaverActive())
 					{
 						this.screensavertimeout = ScreenSaver.GetScreenSaverTimeout();
@@ -681,8 +681,8 @@ namespace viewerlp
 					this.companion.Interval = 1000.0;
 					this.solocamera = true;
 					this.companion.Start();
-					MiscNativeMethods.SetThreadExecutionState(2147483712u);
-					MiscNativeMethods.SetThreadExecutionState(2147483650u);
+					MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS | MiscNativeMethods.ES_AWAYMODE_REQUIRED);
+					MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS | MiscNativeMethods.ES_DISPLAY_REQUIRED);
 					if (ScreenSaver.GetScreenSaverActive())
 					{
 						this.screensavertimeout = ScreenSaver.GetScreenSaverTimeout();
@@ -724,8 +724,8 @@ namespace viewerlp
 				this.exception.label1.Text = Convert.ToString(ex.InnerException) + ". " + ex.Data.ToString() + ".";
 				this.exception.Visible = true;
 				this.exception.Focus();
-				MiscNativeMethods.SetThreadExecutionState(2147483648u);
-				MiscNativeMethods.SetThreadExecutionState(1u);
+				MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS);
+				MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_SYSTEM_REQUIRED);
 				if (this.screensavertimeout != 0)
 				{
 					ScreenSaver.SetScreenSaverTimeout(this.screensavertimeout);
@@ -763,8 +763,8 @@ namespace viewerlp
 				this.companion.Stop();
 				this.companion.Dispose();
 				this.companion = null;
-				MiscNativeMethods.SetThreadExecutionState(2147483648u);
-				MiscNativeMethods.SetThreadExecutionState(1u);
+				MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS);
+				MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_SYSTEM_REQUIRED);
 				if (this.screensavertimeout != 0)
 				{
 					ScreenSaver.SetScreenSaverTimeout(this.screensavertimeout);

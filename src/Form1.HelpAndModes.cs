@@ -991,8 +991,8 @@ namespace viewerlp {
                     // Resets the thread execution state with two native calls. If capture turned
                     // the screen saver off, its timeout is set back to the value held in
                     // screensavertimeout and it is switched on again.
-                    MiscNativeMethods.SetThreadExecutionState(0x80000000U);
-                    MiscNativeMethods.SetThreadExecutionState(0x00000001U);
+                    MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS);
+                    MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_SYSTEM_REQUIRED);
                     if (screensavertimeout != 0)
                     {
                         ScreenSaver.SetScreenSaverTimeout(screensavertimeout);
@@ -1179,8 +1179,8 @@ namespace viewerlp {
                         // otherresolution is reset whenever a running preview is stopped here,
                         // before ChangeResolution runs.
                         otherresolution = false;
-                        MiscNativeMethods.SetThreadExecutionState(0x80000000U);
-                        MiscNativeMethods.SetThreadExecutionState(0x00000001U);
+                        MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS);
+                        MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_SYSTEM_REQUIRED);
                         if (screensavertimeout != 0)
                         {
                             ScreenSaver.SetScreenSaverTimeout(screensavertimeout);
@@ -1202,8 +1202,8 @@ namespace viewerlp {
                         videoplayer.Stop();
                         videoplayer.WaitForStop();
                         otherresolution = false;
-                        MiscNativeMethods.SetThreadExecutionState(0x80000000U);
-                        MiscNativeMethods.SetThreadExecutionState(0x00000001U);
+                        MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS);
+                        MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_SYSTEM_REQUIRED);
                         if (screensavertimeout != 0)
                         {
                             ScreenSaver.SetScreenSaverTimeout(screensavertimeout);

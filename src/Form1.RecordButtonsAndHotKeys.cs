@@ -524,11 +524,11 @@ namespace viewerlp
                     {
                         videoplayer.SignalToStop();
                         videoplayer.WaitForStop();
-                        // Passes two fixed flag values to SetThreadExecutionState, then restores
+                        // Clears the execution state that capture set, then restores
                         // the screen saver timeout from screensavertimeout if capture turned the
                         // screen saver off.
-                        MiscNativeMethods.SetThreadExecutionState(0x80000000u);
-                        MiscNativeMethods.SetThreadExecutionState(0x00000001u);
+                        MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS);
+                        MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_SYSTEM_REQUIRED);
                         if (screensavertimeout != 0)
                         {
                             ScreenSaver.SetScreenSaverTimeout(screensavertimeout);

@@ -81,7 +81,7 @@ namespace viewerlp
         /// </summary>
         WaveFormat waveformat = new WaveFormat();
 
-        int[] statcount = new int[15];
+        int[] statcount = new int[statLength];
         TimeSpan chrono = new TimeSpan();
         public Stopwatch chronometer = new Stopwatch();
 
