@@ -4,9 +4,9 @@
  * first: listdevices and LoadCamera for cameras, PrepareScreenCapture for the screen.
  * ChangeResolution or LoadScreen then attaches the source, starts the player and a one-second
  * timer, and turns off the screen saver. Each new frame passes through videoplayer_NewFrame, which
- * scales, mirrors or inverts it and, while recording, stores the encoded frame in bitm; the timer
+ * scales, mirrors or inverts it and, while recording, stores the encoded frame in jpegframe; the timer
  * computes the frame rate and, once recording starts, launches recorder_DoWork to write the latest
- * bitm at the chosen rate. Flags such as solocamera, soloscreen, otherresolution, recordingmedia
+ * jpegframe at the chosen rate. Flags such as solocamera, soloscreen, otherresolution, recordingmedia
  * and writeposible carry state between the UI thread, the capture thread and these workers.
  */
 using System;
@@ -48,11 +48,11 @@ namespace viewerlp
 			{
 				StopRecording();
 				this.listdevices();
-				if (this.companion != null)
+				if (this.fpstimer != null)
 				{
-					this.companion.Stop();
-					this.companion.Dispose();
-					this.companion = null;
+					this.fpstimer.Stop();
+					this.fpstimer.Dispose();
+					this.fpstimer = null;
 				}
 				// WaitForStop blocks, so the source is detached below only after its capture
 				// thread has ended.
@@ -75,7 +75,7 @@ namespace viewerlp
 				this.buttonloadcamera.Enabled = true;
 				this.buttonresolution.Enabled = true;
 				this.buttonsavesnapshot.Enabled = true;
-				this.buttonstartstop.Enabled = true;
+				this.buttontakesnapshot.Enabled = true;
 				this.buttonStart.Enabled = false;
 				this.buttonStop.Enabled = false;
 				this.buttonhighefficiency.Enabled = true;
@@ -363,11 +363,11 @@ namespace viewerlp
 					this.videoplayer.Start();
 					this.newwidth = this.customnewwidth;
 					this.newheigh = this.customnewheight;
-					this.companion = new System.Timers.Timer();
-					this.companion.Interval = 1000.0;
-					this.companion.Elapsed += this.companion_Elapsed;
+					this.fpstimer = new System.Timers.Timer();
+					this.fpstimer.Interval = 1000.0;
+					this.fpstimer.Elapsed += this.fpstimer_Elapsed;
 					this.soloscreen = true;
-					this.companion.Start();
+					this.fpstimer.Start();
 					// This execution-state pair is matched by the pair in the catch block and in
 					// StopCamera; the screen saver timeout is saved before turning it off so it
 					// can be restored when capture stops.
@@ -390,9 +390,9 @@ namespace viewerlp
 				{
 					if (this.soloscreen)
 					{
-						this.companion.Stop();
-						this.companion.Dispose();
-						this.companion = null;
+						this.fpstimer.Stop();
+						this.fpstimer.Dispose();
+						this.fpstimer = null;
 						this.canrecord = false;
 					}
 					if (this.videoplayer.IsRunning)
@@ -438,7 +438,7 @@ namespace viewerlp
 		/// and statReady 3, fps is 30. Turning off cross-thread checks is what lets fpstext be
 		/// written from this thread.
 		/// </summary>
-		private void companion_Elapsed(object sender, ElapsedEventArgs e)
+		private void fpstimer_Elapsed(object sender, ElapsedEventArgs e)
 		{
 			Control.CheckForIllegalCrossThreadCalls = false;
 			this.videopermise = true;
@@ -468,9 +468,9 @@ namespace viewerlp
 				this.statcount[this.statIndex] = 0;
 				this.fpstext.Text = this.fps.ToString();
 				this.canrecord = true;
-				// usd works as a one-shot latch: recorder_DoWork clears it on entry, so later
+				// writerpending works as a one-shot latch: recorder_DoWork clears it on entry, so later
 				// ticks do not start another writer while it is cleared.
-				if (this.recordingmedia && this.usd)
+				if (this.recordingmedia && this.writerpending)
 				{
 					BackgroundWorker backgroundWorker = new BackgroundWorker();
 					try
@@ -500,7 +500,7 @@ namespace viewerlp
 		}
 		
 		/// <summary>
-		/// Writes the most recent JPEG frame in bitm at a fixed pace until recordingmedia goes
+		/// Writes the most recent JPEG frame in jpegframe at a fixed pace until recordingmedia goes
 		/// false, writing the same frame again if no new one has arrived. With newframerate 25 the
 		/// period is 40 ms and each pass sleeps 35 ms; a newframerate of zero makes the decimal
 		/// division throw before the loop starts.
@@ -509,22 +509,22 @@ namespace viewerlp
 		{
 			decimal value = this.newframerate;
 			double num = (double)((decimal)1000 / value);
-			this.usd = false;
+			this.writerpending = false;
 			while (this.recordingmedia)
 			{
 				if (!this.InPause && this.recordingmedia)
 				{
-					// stream3 is the video-only output and vidstream the stream in the combined
+					// videoavistream is the video-only output and vidstream the stream in the combined
 					// audio-video file, chosen by audiovideo; writeposible is set by
 					// videoplayer_NewFrame once a frame has been encoded. Every frame is passed as
 					// a key frame, each being a self-contained JPEG.
-					if (this.stream3 != null && this.ko != null && this.bitm != null && this.writeposible && !this.audiovideo)
+					if (this.videoavistream != null && this.videoavi != null && this.jpegframe != null && this.writeposible && !this.audiovideo)
 					{
-						this.stream3.WriteFrame(true, this.bitm, 0, this.bitm.Length);
+						this.videoavistream.WriteFrame(true, this.jpegframe, 0, this.jpegframe.Length);
 					}
-					else if (this.vidstream != null && this.mixedavi != null && this.bitm != null && this.writeposible && this.audiovideo)
+					else if (this.vidstream != null && this.mixedavi != null && this.jpegframe != null && this.writeposible && this.audiovideo)
 					{
-						this.vidstream.WriteFrame(true, this.bitm, 0, this.bitm.Length);
+						this.vidstream.WriteFrame(true, this.jpegframe, 0, this.jpegframe.Length);
 					}
 				}
 				Thread.Sleep(TimeSpan.FromMilliseconds(num - 5.0));
@@ -629,10 +629,10 @@ namespace viewerlp
 					this.videoplayer.NewFrame += this.videoplayer_NewFrame;
 					this.videoplayer.Start();
 					this.solocamera = true;
-					this.companion = new System.Timers.Timer();
-					this.companion.Elapsed += this.companion_Elapsed;
-					this.companion.Interval = 1000.0;
-					this.companion.Start();
+					this.fpstimer = new System.Timers.Timer();
+					this.fpstimer.Elapsed += this.fpstimer_Elapsed;
+					this.fpstimer.Interval = 1000.0;
+					this.fpstimer.Start();
 					MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS | MiscNativeMethods.ES_AWAYMODE_REQUIRED);
 					MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS | MiscNativeMethods.ES_DISPLAY_REQUIRED);
 					if (ScreenSaver.GetScreenSaverActive())
@@ -676,11 +676,11 @@ namespace viewerlp
 					this.videoplayer.NewFrame -= this.videoplayer_NewFrame;
 					this.videoplayer.NewFrame += this.videoplayer_NewFrame;
 					this.videoplayer.Start();
-					this.companion = new System.Timers.Timer();
-					this.companion.Elapsed += this.companion_Elapsed;
-					this.companion.Interval = 1000.0;
+					this.fpstimer = new System.Timers.Timer();
+					this.fpstimer.Elapsed += this.fpstimer_Elapsed;
+					this.fpstimer.Interval = 1000.0;
 					this.solocamera = true;
-					this.companion.Start();
+					this.fpstimer.Start();
 					MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS | MiscNativeMethods.ES_AWAYMODE_REQUIRED);
 					MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS | MiscNativeMethods.ES_DISPLAY_REQUIRED);
 					if (ScreenSaver.GetScreenSaverActive())
@@ -706,9 +706,9 @@ namespace viewerlp
 				{
 					try
 					{
-						this.companion.Stop();
-						this.companion.Dispose();
-						this.companion = null;
+						this.fpstimer.Stop();
+						this.fpstimer.Dispose();
+						this.fpstimer = null;
 						this.canrecord = false;
 					}
 					catch
@@ -760,9 +760,9 @@ namespace viewerlp
 				}
 				this.videoplayer.Stop();
 				this.videoplayer.WaitForStop();
-				this.companion.Stop();
-				this.companion.Dispose();
-				this.companion = null;
+				this.fpstimer.Stop();
+				this.fpstimer.Dispose();
+				this.fpstimer = null;
 				MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS);
 				MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_SYSTEM_REQUIRED);
 				if (this.screensavertimeout != 0)
@@ -799,7 +799,7 @@ namespace viewerlp
 		/// Runs on the video source's thread for every frame and may replace the frame through the
 		/// ref parameter. Steps keep a fixed order: cursor overlay for the screen, scaling to the
 		/// custom size, left-right mirroring for the camera, colour inversion, and, while
-		/// recording, packing and JPEG-encoding into bitm for recorder_DoWork.
+		/// recording, packing and JPEG-encoding into jpegframe for recorder_DoWork.
 		/// </summary>
 		private void videoplayer_NewFrame(object sender, ref Bitmap image)
 		{
@@ -848,9 +848,9 @@ namespace viewerlp
 						if (this.recordingmedia)
 						{
 							this.GetScreenshot(array, image);
-							this.bitm = this.ConvertBytestoJpegBytes(array, this.newwidth, this.newheigh);
+							this.jpegframe = this.ConvertBytestoJpegBytes(array, this.newwidth, this.newheigh);
 						}
-						// bitm is replaced by a new array rather than overwritten, so the writer
+						// jpegframe is replaced by a new array rather than overwritten, so the writer
 						// takes one complete encoded frame.
 						this.writeposible = true;
 					}
@@ -944,19 +944,18 @@ namespace viewerlp
 		}
 		
 		/// <summary>
-		/// Scales the whole original into a new newX by newY bitmap; despite its name, destRect is
-		/// the source area and destRect2 the target, following DrawImage's image, destination,
-		/// source, unit order.
+		/// Scales the whole original into a new newX by newY bitmap, following DrawImage's image,
+		/// destination, source, unit order.
 		/// </summary>
 		public static Bitmap resizeBitmap(Bitmap original, int newX, int newY)
 		{
-			Rectangle destRect = new Rectangle(0, 0, original.Width, original.Height);
-			Rectangle destRect2 = new Rectangle(0, 0, newX, newY);
+			Rectangle sourceRect = new Rectangle(0, 0, original.Width, original.Height);
+			Rectangle destRect = new Rectangle(0, 0, newX, newY);
 			// The new bitmap takes the default 32-bit ARGB format whatever the original's format.
 			Bitmap bitmap = new Bitmap(newX, newY);
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
-				graphics.DrawImage(original, destRect2, destRect, GraphicsUnit.Pixel);
+				graphics.DrawImage(original, destRect, sourceRect, GraphicsUnit.Pixel);
 			}
 			return bitmap;
 		}

@@ -137,7 +137,7 @@ namespace viewerlp
 
 		private Panel panel6;
 
-		private Button buttonstartstop;
+		private Button buttontakesnapshot;
 
 		private Panel panel7;
 
@@ -177,7 +177,7 @@ namespace viewerlp
 
 		private bool otherresolution;
 
-		private bool usd;
+		private bool writerpending;
 
 		private int pq;
 
@@ -274,7 +274,7 @@ namespace viewerlp
 
 		private CheckBox checkBox3;
 
-		private Button buttonhhhh;
+		private Button buttoncrop;
 
 		private ComboBox comboBoxquality;
 
@@ -292,11 +292,11 @@ namespace viewerlp
 
 		private Button button1buy;
 
-		private ComboBox betterListBoxsecond;
+		private ComboBox comboBoxsecond;
 
-		private ComboBox betterListBoxhour;
+		private ComboBox comboBoxhour;
 
-		private ComboBox betterListBoxminute;
+		private ComboBox comboBoxminute;
 
 		private WaveIn wavein;
 
@@ -320,7 +320,7 @@ namespace viewerlp
 		/// Unlike the Forms timers above, Elapsed is raised on a thread-pool thread unless
 		/// SynchronizingObject is set, so controls must not be touched from it directly.
 		/// </summary>
-		private System.Timers.Timer companion;
+		private System.Timers.Timer fpstimer;
 
 		private int statReady;
 
@@ -334,7 +334,7 @@ namespace viewerlp
 		/// Both SharpAvi.Output and SharpAviAudio.Output are imported and both declare these stream
 		/// and writer types, so an unqualified name would not compile.
 		/// </summary>
-		public SharpAvi.Output.IAviVideoStream stream3;
+		public SharpAvi.Output.IAviVideoStream videoavistream;
 
 		public SharpAviAudio.Output.IAviVideoStream vidstream;
 
@@ -342,7 +342,7 @@ namespace viewerlp
 
 		public byte[] framedata;
 
-		public SharpAvi.Output.AviWriter ko;
+		public SharpAvi.Output.AviWriter videoavi;
 
 		public SharpAviAudio.Output.AviWriter mixedavi;
 
@@ -407,7 +407,7 @@ namespace viewerlp
 
 		private int newheigh;
 
-		private int y;
+		private int countdownseconds;
 
 		/// <summary>
 		/// Saved when capture turns the screen saver off; 0 while it is not off because of capture.
@@ -432,15 +432,15 @@ namespace viewerlp
 
 		private int secondlimit;
 
-		private Crop cro;
+		private Crop cropfilter;
 
 		private bool cropingimage;
 
-		private windowsselector hu;
+		private windowsselector cropselector;
 
 		private bool showcursor;
 
-		public bool checkedcheck;
+		public bool usemeasuredfps;
 
 		private int lipsynck;
 
@@ -508,7 +508,7 @@ namespace viewerlp
 			this.radioButtongray = new System.Windows.Forms.RadioButton();
 			this.panel10 = new System.Windows.Forms.Panel();
 			this.checkBoxcrop = new System.Windows.Forms.CheckBox();
-			this.buttonhhhh = new System.Windows.Forms.Button();
+			this.buttoncrop = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.label6 = new System.Windows.Forms.Label();
 			this.listBoxcountdown = new BetterListBox();
@@ -524,11 +524,11 @@ namespace viewerlp
 			this.checkBox4 = new System.Windows.Forms.CheckBox();
 			this.checkBox3 = new System.Windows.Forms.CheckBox();
 			this.labelstop = new System.Windows.Forms.Label();
-			this.betterListBoxhour = new System.Windows.Forms.ComboBox();
+			this.comboBoxhour = new System.Windows.Forms.ComboBox();
 			this.label13 = new System.Windows.Forms.Label();
-			this.betterListBoxminute = new System.Windows.Forms.ComboBox();
+			this.comboBoxminute = new System.Windows.Forms.ComboBox();
 			this.label14 = new System.Windows.Forms.Label();
-			this.betterListBoxsecond = new System.Windows.Forms.ComboBox();
+			this.comboBoxsecond = new System.Windows.Forms.ComboBox();
 			this.panel5 = new System.Windows.Forms.Panel();
 			this.comboBoxaudiodevice = new System.Windows.Forms.ComboBox();
 			this.labelrate = new System.Windows.Forms.Label();
@@ -543,7 +543,7 @@ namespace viewerlp
 			this.checkBox1 = new System.Windows.Forms.CheckBox();
 			this.panel6 = new System.Windows.Forms.Panel();
 			this.pictureBox2 = new System.Windows.Forms.PictureBox();
-			this.buttonstartstop = new System.Windows.Forms.Button();
+			this.buttontakesnapshot = new System.Windows.Forms.Button();
 			this.buttonsavesnapshot = new System.Windows.Forms.Button();
 			this.panel3 = new System.Windows.Forms.Panel();
 			this.label1 = new System.Windows.Forms.Label();
@@ -848,7 +848,7 @@ namespace viewerlp
 			this.radioButtongray.Text = "Gray Scale";
 			// panel10
 			this.panel10.Controls.Add(this.checkBoxcrop);
-			this.panel10.Controls.Add(this.buttonhhhh);
+			this.panel10.Controls.Add(this.buttoncrop);
 			this.panel10.Location = new System.Drawing.Point(8, 172);
 			this.panel10.Name = "panel10";
 			this.panel10.Size = new System.Drawing.Size(380, 28);
@@ -860,13 +860,13 @@ namespace viewerlp
 			this.checkBoxcrop.Size = new System.Drawing.Size(68, 17);
 			this.checkBoxcrop.TabIndex = 0;
 			this.checkBoxcrop.Text = "Use Crop";
-			// buttonhhhh
-			this.buttonhhhh.Location = new System.Drawing.Point(90, 2);
-			this.buttonhhhh.Name = "buttonhhhh";
-			this.buttonhhhh.Size = new System.Drawing.Size(80, 24);
-			this.buttonhhhh.TabIndex = 1;
-			this.buttonhhhh.Text = "Crop";
-			this.buttonhhhh.UseVisualStyleBackColor = true;
+			// buttoncrop
+			this.buttoncrop.Location = new System.Drawing.Point(90, 2);
+			this.buttoncrop.Name = "buttoncrop";
+			this.buttoncrop.Size = new System.Drawing.Size(80, 24);
+			this.buttoncrop.TabIndex = 1;
+			this.buttoncrop.Text = "Crop";
+			this.buttoncrop.UseVisualStyleBackColor = true;
 			// groupBox2
 			this.groupBox2.Controls.Add(this.label6);
 			this.groupBox2.Controls.Add(this.listBoxcountdown);
@@ -882,11 +882,11 @@ namespace viewerlp
 			this.groupBox2.Controls.Add(this.checkBox4);
 			this.groupBox2.Controls.Add(this.checkBox3);
 			this.groupBox2.Controls.Add(this.labelstop);
-			this.groupBox2.Controls.Add(this.betterListBoxhour);
+			this.groupBox2.Controls.Add(this.comboBoxhour);
 			this.groupBox2.Controls.Add(this.label13);
-			this.groupBox2.Controls.Add(this.betterListBoxminute);
+			this.groupBox2.Controls.Add(this.comboBoxminute);
 			this.groupBox2.Controls.Add(this.label14);
-			this.groupBox2.Controls.Add(this.betterListBoxsecond);
+			this.groupBox2.Controls.Add(this.comboBoxsecond);
 			this.groupBox2.Controls.Add(this.panel5);
 			this.groupBox2.Location = new System.Drawing.Point(496, 260);
 			this.groupBox2.Name = "groupBox2";
@@ -984,38 +984,38 @@ namespace viewerlp
 			this.labelstop.Name = "labelstop";
 			this.labelstop.TabIndex = 13;
 			this.labelstop.Text = "Stop at:";
-			// betterListBoxhour
-			this.betterListBoxhour.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.betterListBoxhour.Items.AddRange(new object[] {
+			// comboBoxhour
+			this.comboBoxhour.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBoxhour.Items.AddRange(new object[] {
 				"0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "15", "16", "17", "18", "19", "20", "21", "22", "23"});
-			this.betterListBoxhour.Location = new System.Drawing.Point(222, 109);
-			this.betterListBoxhour.Name = "betterListBoxhour";
-			this.betterListBoxhour.Size = new System.Drawing.Size(45, 21);
-			this.betterListBoxhour.TabIndex = 14;
+			this.comboBoxhour.Location = new System.Drawing.Point(222, 109);
+			this.comboBoxhour.Name = "comboBoxhour";
+			this.comboBoxhour.Size = new System.Drawing.Size(45, 21);
+			this.comboBoxhour.TabIndex = 14;
 			// label13
 			this.label13.AutoSize = true;
 			this.label13.Location = new System.Drawing.Point(268, 112);
 			this.label13.Name = "label13";
 			this.label13.TabIndex = 15;
 			this.label13.Text = ":";
-			// betterListBoxminute
-			this.betterListBoxminute.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.betterListBoxminute.Location = new System.Drawing.Point(278, 109);
-			this.betterListBoxminute.Name = "betterListBoxminute";
-			this.betterListBoxminute.Size = new System.Drawing.Size(45, 21);
-			this.betterListBoxminute.TabIndex = 16;
+			// comboBoxminute
+			this.comboBoxminute.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBoxminute.Location = new System.Drawing.Point(278, 109);
+			this.comboBoxminute.Name = "comboBoxminute";
+			this.comboBoxminute.Size = new System.Drawing.Size(45, 21);
+			this.comboBoxminute.TabIndex = 16;
 			// label14
 			this.label14.AutoSize = true;
 			this.label14.Location = new System.Drawing.Point(324, 112);
 			this.label14.Name = "label14";
 			this.label14.TabIndex = 17;
 			this.label14.Text = ":";
-			// betterListBoxsecond
-			this.betterListBoxsecond.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.betterListBoxsecond.Location = new System.Drawing.Point(334, 109);
-			this.betterListBoxsecond.Name = "betterListBoxsecond";
-			this.betterListBoxsecond.Size = new System.Drawing.Size(45, 21);
-			this.betterListBoxsecond.TabIndex = 18;
+			// comboBoxsecond
+			this.comboBoxsecond.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBoxsecond.Location = new System.Drawing.Point(334, 109);
+			this.comboBoxsecond.Name = "comboBoxsecond";
+			this.comboBoxsecond.Size = new System.Drawing.Size(45, 21);
+			this.comboBoxsecond.TabIndex = 18;
 			// panel5
 			this.panel5.Controls.Add(this.comboBoxaudiodevice);
 			this.panel5.Controls.Add(this.labelrate);
@@ -1105,7 +1105,7 @@ namespace viewerlp
 			this.checkBox1.Text = "Overwrite file";
 			// panel6
 			this.panel6.Controls.Add(this.pictureBox2);
-			this.panel6.Controls.Add(this.buttonstartstop);
+			this.panel6.Controls.Add(this.buttontakesnapshot);
 			this.panel6.Controls.Add(this.buttonsavesnapshot);
 			this.panel6.Location = new System.Drawing.Point(256, 14);
 			this.panel6.Name = "panel6";
@@ -1117,13 +1117,13 @@ namespace viewerlp
 			this.pictureBox2.Name = "pictureBox2";
 			this.pictureBox2.Size = new System.Drawing.Size(72, 54);
 			this.pictureBox2.TabIndex = 0;
-			// buttonstartstop
-			this.buttonstartstop.Location = new System.Drawing.Point(76, 0);
-			this.buttonstartstop.Name = "buttonstartstop";
-			this.buttonstartstop.Size = new System.Drawing.Size(58, 26);
-			this.buttonstartstop.TabIndex = 1;
-			this.buttonstartstop.Text = "Take";
-			this.buttonstartstop.UseVisualStyleBackColor = true;
+			// buttontakesnapshot
+			this.buttontakesnapshot.Location = new System.Drawing.Point(76, 0);
+			this.buttontakesnapshot.Name = "buttontakesnapshot";
+			this.buttontakesnapshot.Size = new System.Drawing.Size(58, 26);
+			this.buttontakesnapshot.TabIndex = 1;
+			this.buttontakesnapshot.Text = "Take";
+			this.buttontakesnapshot.UseVisualStyleBackColor = true;
 			// buttonsavesnapshot
 			this.buttonsavesnapshot.Location = new System.Drawing.Point(76, 28);
 			this.buttonsavesnapshot.Name = "buttonsavesnapshot";

@@ -3,7 +3,7 @@
  * filter flags and saving settings on close. Each MouseEnter handler writes a short help text into
  * label1 in English or Spanish, picked by the language flags. The matching MouseLeave handler puts
  * back the general prompt. The mode buttons share one teardown path: StopRecording, then the
- * companion source, then the video player, then the sources are detached. After that they set the
+ * fps timer, then the video player, then the sources are detached. After that they set the
  * screenmode, cameramode and audiomode flags and enable the buttons for the new mode. Every click
  * handler routes failures into the shared exception window instead of letting them escape.
  */
@@ -800,7 +800,7 @@ namespace viewerlp {
         /// Takes the photo. Any previous photo and snapshotbitmap are disposed first, then the
         /// current frame is grabbed from the running preview.
         /// </summary>
-        private void buttonstartstop_Click(object sender, EventArgs e)
+        private void buttontakesnapshot_Click(object sender, EventArgs e)
         {
             try
             {
@@ -833,18 +833,18 @@ namespace viewerlp {
             }
 }
         /// <summary>
-        /// Mirrors checkBox2 into checkedcheck. FormClosing also saves checkBox2.Checked directly
+        /// Mirrors checkBox2 into usemeasuredfps. FormClosing also saves checkBox2.Checked directly
         /// as the checkeduse setting.
         /// </summary>
         private void checkBox2_CheckedChanged(object sender, EventArgs e)
         {
             if (checkBox2.Checked)
             {
-                checkedcheck = true;
+                usemeasuredfps = true;
             }
             else
             {
-                checkedcheck = false;
+                usemeasuredfps = false;
             }
         }
         /// <summary>
@@ -967,9 +967,9 @@ namespace viewerlp {
                 }
                 Properties.Settings.Default.audiovideofile = checkBox4.Checked;
                 Properties.Settings.Default.limiter = checkBox3.Checked;
-                Properties.Settings.Default.second = betterListBoxsecond.Text;
-                Properties.Settings.Default.minute = betterListBoxminute.Text;
-                Properties.Settings.Default.hour = betterListBoxhour.Text;
+                Properties.Settings.Default.second = comboBoxsecond.Text;
+                Properties.Settings.Default.minute = comboBoxminute.Text;
+                Properties.Settings.Default.hour = comboBoxhour.Text;
                 Properties.Settings.Default.usedefaultfilter = checkBoxdefaultcompressor.Checked; 
                 Properties.Settings.Default.checkeduse = checkBox2.Checked;
                 Properties.Settings.Default.dountdown = listBoxcountdown.Text;
@@ -1030,7 +1030,7 @@ namespace viewerlp {
         }
         /// <summary>
         /// Switches to screen recording. It tears down any camera source in a fixed order:
-        /// recording first, then the companion source, then the player, then the source links.
+        /// recording first, then the fps timer, then the player, then the source links.
         /// PrepareScreenCapture then runs on a clean player.
         /// </summary>
         private void buttonscreen_Click(object sender, EventArgs e)
@@ -1038,13 +1038,13 @@ namespace viewerlp {
             try
             {
                 StopRecording();
-                if (companion != null)
+                if (fpstimer != null)
                 {
-                    // companion is stopped, disposed and set to null, so a second click does not
+                    // fpstimer is stopped, disposed and set to null, so a second click does not
                     // touch a disposed object.
-                    companion.Stop();
-                    companion.Dispose();
-                    companion = null;
+                    fpstimer.Stop();
+                    fpstimer.Dispose();
+                    fpstimer = null;
                 }
                 if (videoplayer.IsRunning)
                 {
@@ -1081,7 +1081,7 @@ namespace viewerlp {
                 buttonloadcamera.Enabled = false;
                 buttonresolution.Enabled = true;
                 buttonsavesnapshot.Enabled = true;
-                buttonstartstop.Enabled = true;
+                buttontakesnapshot.Enabled = true;
                 buttonStart.Enabled = false;
                 buttonStop.Enabled = false;
                 buttonscreen.Enabled = false;
@@ -1105,16 +1105,16 @@ namespace viewerlp {
         {
             try
             {
-                string mypictures = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                string documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 if (languagesettedenglish)
                 {
                     // For example, with English and a photo named my Photo, the path becomes
                     // Documents\Pelberix Recorder\Snapshot Photos\my Photo.jpeg.
-                    snapshotname = mypictures + @"\Pelberix Recorder\Snapshot Photos\";
+                    snapshotname = documents + @"\Pelberix Recorder\Snapshot Photos\";
                 }
                 if (languagesettedspanish)
                 {
-                    snapshotname = mypictures + @"\Pelberix Recorder\Fotos\";
+                    snapshotname = documents + @"\Pelberix Recorder\Fotos\";
                 }
                 // The folder is created even when no photo has been taken, because the image check
                 // comes last.
@@ -1271,11 +1271,11 @@ namespace viewerlp {
             try
             {
                 StopRecording();
-                if (companion != null)
+                if (fpstimer != null)
                 {
-                    companion.Stop();
-                    companion.Dispose();
-                    companion = null;
+                    fpstimer.Stop();
+                    fpstimer.Dispose();
+                    fpstimer = null;
                 }
                 if (videoplayer.IsRunning)
                 {
@@ -1303,7 +1303,7 @@ namespace viewerlp {
                 buttonloadcamera.Enabled = false;
                 buttonresolution.Enabled = false;
                 buttonsavesnapshot.Enabled = false;
-                buttonstartstop.Enabled = false;
+                buttontakesnapshot.Enabled = false;
                 buttonStart.Enabled = false;
                 buttonStop.Enabled = false;
                 buttonhighefficiency.Enabled = false;

@@ -400,7 +400,7 @@ namespace viewerlp
                 this.label9.Text = "Nombre para la foto";
                 this.textBoxmediafilename.Text = "mi archivo grabado";
                 this.label8.Text = "Nombre para la grabación";
-                this.buttonstartstop.Text = "Tomar";
+                this.buttontakesnapshot.Text = "Tomar";
                 this.labelrate.Text = "Frecuencia:";
                 this.buttonStop.Text = "Parar Cámara";
                 this.buttonStart.Text = "Iniciar Cámara";
@@ -424,7 +424,7 @@ namespace viewerlp
                 this.labelstop.Text = "Parar en:";
                 this.checkBox3.Text = "Usar temporizador límite";
                 this.checkBoxcrop.Text = "Usar Cortar";
-                this.buttonhhhh.Text = "Cortar";
+                this.buttoncrop.Text = "Cortar";
                 this.labelbits.Text = "Bits Por Pixel:";
                 this.checkBox4.Text = "Audio/Video";
                 this.button1buy.Text =  "Compra LR";
@@ -482,7 +482,7 @@ namespace viewerlp
             }
             try
             {
-                HighEfficiencyRecordingForm hiegefficiency;
+                HighEfficiencyRecordingForm highefficiency;
                 HighScreenRecordingForm highscreen;
                 // Zero audio devices ends the method after the message, with no settings saved and
                 // no window opened. The message caption shows the device count, which is 0 here.
@@ -570,13 +570,13 @@ namespace viewerlp
                     // and has its own LoadLanguage called before Show.
                     if (cameramode == true)
                     {
-                        hiegefficiency = new HighEfficiencyRecordingForm();
-                        hiegefficiency.languageenglish = this.languagesettedenglish;
-                        hiegefficiency.languagespanish = this.languagesettedspanish;
-                        hiegefficiency.LoadLanguage();
-                        hiegefficiency.Enabled = true;
-                        hiegefficiency.Show();
-                        hiegefficiency.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.hiegefficiency_FormClosing);
+                        highefficiency = new HighEfficiencyRecordingForm();
+                        highefficiency.languageenglish = this.languagesettedenglish;
+                        highefficiency.languagespanish = this.languagesettedspanish;
+                        highefficiency.LoadLanguage();
+                        highefficiency.Enabled = true;
+                        highefficiency.Show();
+                        highefficiency.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.highefficiency_FormClosing);
                     }
                     // Screen mode opens HighScreenRecordingForm, which gets the language flags but
                     // has no LoadLanguage call here. cameramode and screenmode are separate ifs,
@@ -611,7 +611,7 @@ namespace viewerlp
         /// <summary>
         /// Same as highscreen_FormClosing, for the camera recording window.
         /// </summary>
-        private void hiegefficiency_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+        private void highefficiency_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
             this.Visible = true;
             base.Activate();
@@ -736,17 +736,17 @@ namespace viewerlp
                 // + "\Pelberix Recorder\Snapshot Photos\my photo.jpeg".
                 if (e.Modifier == global::viewerlp.ModifierKeys.Control && e.Key == System.Windows.Forms.Keys.O) // Save Snapshot.
                 {
-                    // The variable named desktop holds the Personal special folder. The subfolder
+                    // documents holds the Personal special folder. The subfolder
                     // name depends on the language, and with neither flag set, snapshotname keeps
                     // its previous value.
-                    string desktop = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                    string documents = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                     if (this.languagesettedenglish == true)
                     {
-                        this.snapshotname = desktop + "\\Pelberix Recorder\\Snapshot Photos\\";
+                        this.snapshotname = documents + "\\Pelberix Recorder\\Snapshot Photos\\";
                     }
                     if (this.languagesettedspanish == true)
                     {
-                        this.snapshotname = desktop + "\\Pelberix Recorder\\Fotos\\";
+                        this.snapshotname = documents + "\\Pelberix Recorder\\Fotos\\";
                     }
                     // The folder is created before the image check below, so it exists even when
                     // there is no snapshot to save.
@@ -1054,7 +1054,7 @@ namespace viewerlp
             }
         }
 
-        private void buttonstartstop_MouseLeave(object sender, EventArgs e)
+        private void buttontakesnapshot_MouseLeave(object sender, EventArgs e)
         {
             if (this.languagesettedenglish == true)
             {
@@ -1070,7 +1070,7 @@ namespace viewerlp
         /// Hint for the snapshot button, naming Ctrl+P, the hotkey that takes the same kind of
         /// snapshot in keyboardhook_KeyPressed.
         /// </summary>
-        private void buttonstartstop_MouseEnter(object sender, EventArgs e)
+        private void buttontakesnapshot_MouseEnter(object sender, EventArgs e)
         {
             if (this.languagesettedenglish == true)
             {

@@ -60,9 +60,9 @@ namespace viewerlp
                     if (checkBox3.Checked)
                     {
                         usetimer = true;
-                        hourlimit = Convert.ToInt32(betterListBoxhour.SelectedItem.ToString());
-                        minutelimite = Convert.ToInt32(betterListBoxminute.SelectedItem.ToString());
-                        secondlimit = Convert.ToInt32(betterListBoxsecond.SelectedItem.ToString());
+                        hourlimit = Convert.ToInt32(comboBoxhour.SelectedItem.ToString());
+                        minutelimite = Convert.ToInt32(comboBoxminute.SelectedItem.ToString());
+                        secondlimit = Convert.ToInt32(comboBoxsecond.SelectedItem.ToString());
                         // Limits under ten seconds are refused. For example, 0 h 0 min 9 s sets
                         // usetimer back to false and shows a message, but the recording still goes
                         // ahead without a limit. A limit of 0 h 0 min 10 s is accepted.
@@ -269,12 +269,12 @@ namespace viewerlp
                                     // The mixed AVI writer is created here, but its streams are
                                     // added later by mixerworker_DoWork.
                                     mixedavi = new SharpAviAudio.Output.AviWriter(newpath);
-                                    // With checkedcheck set, the rate comes from fps.
+                                    // With usemeasuredfps set, the rate comes from fps.
                                     // Convert.ToInt32 rounds, so fps 2.4 becomes 2, which is under
                                     // 3 and forces 3 fps. fps 2.6 becomes 3, so the writer gets
                                     // 2.600. fps 29.97 gives 29.970 after rounding to three
                                     // places.
-                                    if (checkedcheck)
+                                    if (usemeasuredfps)
                                     {
                                         int signedinteger = Convert.ToInt32(fps);
                                         if (signedinteger < 3)
@@ -297,7 +297,7 @@ namespace viewerlp
                                     // decimals. If that is 1 or less, only newframerate is raised
                                     // to 2. The writer keeps the lower value already assigned, so
                                     // 0.5 leaves FramesPerSecond at 0.5 and newframerate at 2.
-                                    if (!checkedcheck)
+                                    if (!usemeasuredfps)
                                     {
                                         newframerate = Convert.ToDecimal(framerate);
                                         newframerate = decimal.Round(newframerate, 3);
@@ -439,9 +439,9 @@ namespace viewerlp
                                     BitmapFrame frame = BitmapFrame.Create(uri);
                                     brush2.ImageSource = frame;
                                     ellipse.Fill = brush2;
-                                    // usd is set only at the very end of a successful video start,
+                                    // writerpending is set only at the very end of a successful video start,
                                     // in both video paths.
-                                    usd = true;
+                                    writerpending = true;
                                 }
                                 else
                                 {
@@ -471,33 +471,33 @@ namespace viewerlp
                                     // The video-only writer uses the SharpAvi library. The mixed
                                     // path uses the SharpAviAudio variant, which can add an audio
                                     // stream.
-                                    ko = new SharpAvi.Output.AviWriter(videopath);
+                                    videoavi = new SharpAvi.Output.AviWriter(videopath);
                                     // The frame rate is chosen the same way as in the mixed path,
-                                    // but it is applied to ko.
-                                    if (checkedcheck)
+                                    // but it is applied to videoavi.
+                                    if (usemeasuredfps)
                                     {
                                         int signedinteger = Convert.ToInt32(fps);
                                         if (signedinteger < 3)
                                         {
-                                            ko.FramesPerSecond = Convert.ToDecimal(3);
+                                            videoavi.FramesPerSecond = Convert.ToDecimal(3);
                                             newframerate = Convert.ToDecimal(3);
                                         }
                                         else
                                         {
                                             newframerate = Convert.ToDecimal(fps);
                                             newframerate = decimal.Round(newframerate, 3);
-                                            ko.FramesPerSecond = newframerate;
+                                            videoavi.FramesPerSecond = newframerate;
                                         }
                                         if (newframerate <= 1)
                                         {
                                             newframerate = 2;
                                         }
                                     }
-                                    if (!checkedcheck)
+                                    if (!usemeasuredfps)
                                     {
                                         newframerate = Convert.ToDecimal(framerate);
                                         newframerate = decimal.Round(newframerate, 3);
-                                        ko.FramesPerSecond = newframerate;
+                                        videoavi.FramesPerSecond = newframerate;
                                         if (newframerate <= 1)
                                         {
                                             newframerate = 2;
@@ -574,8 +574,8 @@ namespace viewerlp
                                             {
                                                 System.Windows.Forms.MessageBox.Show("No puedes iniciar una grabación sin un dispositivo de Audio.", "Número de Dispositivos de Audio: " + audiodevices.Count.ToString());
                                             }
-                                            ko.Close();
-                                            ko = null;
+                                            videoavi.Close();
+                                            videoavi = null;
                                             Uri uri2 = new Uri(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources/recbtn.png"), UriKind.Absolute);
                                             BitmapFrame frame2 = BitmapFrame.Create(uri2);
                                             brush2.ImageSource = frame2;
@@ -591,7 +591,7 @@ namespace viewerlp
                                     counter.Interval = 100;
                                     counter.Tick += new System.EventHandler(counter_Tick);
                                     // customworker_DoWork adds and configures the single video
-                                    // stream of ko on a background thread.
+                                    // stream of videoavi on a background thread.
                                     customworker = new System.ComponentModel.BackgroundWorker();
                                     customworker.DoWork += new DoWorkEventHandler(customworker_DoWork);
                                     customworker.RunWorkerAsync();
@@ -617,13 +617,13 @@ namespace viewerlp
                                     BitmapFrame frame1 = BitmapFrame.Create(uri1);
                                     brush2.ImageSource = frame1;
                                     ellipse.Fill = brush2;
-                                    usd = true;
+                                    writerpending = true;
                                 }
                             }
                         }
                     }
                 }
-                catch (Exception restart)
+                catch (Exception ex)
                 {
                     // Failure anywhere in setup puts the form back into the waiting state. The
                     // writers are closed and their references cleared so a later start begins from
@@ -632,12 +632,12 @@ namespace viewerlp
                     InPause = false;
                     formatlocked = false;
                     videopermise = false;
-                    stream3 = null;
-                    if (ko != null)
+                    videoavistream = null;
+                    if (videoavi != null)
                     {
-                        try { ko.Close(); } catch { }
+                        try { videoavi.Close(); } catch { }
                     }
-                    ko = null;
+                    videoavi = null;
                     if (mixedavi != null)
                     {
                         try { mixedavi.Close(); } catch { }
@@ -693,8 +693,8 @@ namespace viewerlp
                     // The error form shows the message as its title. The label shows the inner
                     // exception if there is one, otherwise the message, followed by the
                     // exception's Data.
-                    exception.Text = restart.Message;
-                    exception.label1.Text = (restart.InnerException != null ? restart.InnerException.ToString() : restart.Message) + ". " + restart.Data.ToString() + ".";
+                    exception.Text = ex.Message;
+                    exception.label1.Text = (ex.InnerException != null ? ex.InnerException.ToString() : ex.Message) + ". " + ex.Data.ToString() + ".";
                     exception.Visible = true;
                     exception.Focus();
                 }
@@ -726,7 +726,7 @@ namespace viewerlp
                     }
                 }
             }
-            catch (Exception heart)
+            catch (Exception ex)
             {
                 // A write failure ends the recording through StopRecording before the error form
                 // is filled in.
@@ -744,9 +744,9 @@ namespace viewerlp
                 exception.Visible = true;
                 // When the inner exception has a TargetSite, that method's signature replaces the
                 // friendly text in the label.
-                if (heart.InnerException != null && heart.InnerException.TargetSite != null)
+                if (ex.InnerException != null && ex.InnerException.TargetSite != null)
                 {
-                    exception.label1.Text = heart.InnerException.TargetSite.ToString();
+                    exception.label1.Text = ex.InnerException.TargetSite.ToString();
                 }
                 exception.Focus();
             }
@@ -782,7 +782,7 @@ namespace viewerlp
                     }
                 }
             }
-            catch (Exception heart)
+            catch (Exception ex)
             {
                 StopRecording();
                 if (languagesettedenglish)
@@ -796,9 +796,9 @@ namespace viewerlp
                     exception.label1.Text = "Una excepción ocurrio mientras se grababa el audio del micrófono.";
                 }
                 exception.Visible = true;
-                if (heart.InnerException != null && heart.InnerException.TargetSite != null)
+                if (ex.InnerException != null && ex.InnerException.TargetSite != null)
                 {
-                    exception.label1.Text = heart.InnerException.TargetSite.ToString();
+                    exception.label1.Text = ex.InnerException.TargetSite.ToString();
                 }
                 exception.Focus();
             }
@@ -873,7 +873,7 @@ namespace viewerlp
                     audstream.BytesPerSecond = averageBytesPerSecond / 8;
                 }
             }
-            catch (Exception restart)
+            catch (Exception ex)
             {
                 // On failure the timer is stopped, disposed and cleared, and the chronometer is
                 // reset, each inside its own try.
@@ -905,8 +905,8 @@ namespace viewerlp
                 mixedavi = null;
                 System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
                 // The error details are reported the same way as in StartRecording's catch.
-                exception.Text = restart.Message;
-                exception.label1.Text = (restart.InnerException != null ? restart.InnerException.ToString() : restart.Message) + ". " + restart.Data.ToString() + ".";
+                exception.Text = ex.Message;
+                exception.label1.Text = (ex.InnerException != null ? ex.InnerException.ToString() : ex.Message) + ". " + ex.Data.ToString() + ".";
                 exception.Visible = true;
                 exception.Focus();
             }
@@ -942,9 +942,9 @@ namespace viewerlp
         /// <summary>
         /// Byte array property, set and read outside the methods here.
         /// </summary>
-        private byte[] bitm { get; set; }
+        private byte[] jpegframe { get; set; }
         /// <summary>
-        /// Adds the single video stream to ko for a separate-files recording. It is sized from
+        /// Adds the single video stream to videoavi for a separate-files recording. It is sized from
         /// newwidth and newheigh and encoded as Motion JPEG at quality 100. seguidor is reset to 0
         /// here as well.
         /// </summary>
@@ -954,31 +954,31 @@ namespace viewerlp
             {
                 System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
                 seguidor = 0;
-                stream3 = ko.AddVideoStream();
-                stream3.Width = newwidth;
-                stream3.Height = newheigh;
+                videoavistream = videoavi.AddVideoStream();
+                videoavistream.Width = newwidth;
+                videoavistream.Height = newheigh;
                 SharpAvi.Codecs.MotionJpegVideoEncoderWpf motionjpegencoder = new SharpAvi.Codecs.MotionJpegVideoEncoderWpf(newwidth, newheigh, 100);
-                stream3.Codec = motionjpegencoder.Codec;
+                videoavistream.Codec = motionjpegencoder.Codec;
                 // Only 32, 24 and 16 from comboBox1 change the stream depth. As in the mixed
                 // worker, multiplier gets the bytes per pixel.
                 bitsperpixel = Convert.ToInt32(comboBox1.Text);
                 if (bitsperpixel == 32)
                 {
                     multiplier = 4;
-                    stream3.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp32;
+                    videoavistream.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp32;
                 }
                 if (bitsperpixel == 24)
                 {
                     multiplier = 3;
-                    stream3.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp24;
+                    videoavistream.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp24;
                 }
                 if (bitsperpixel == 16)
                 {
                     multiplier = 2;
-                    stream3.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp16;
+                    videoavistream.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp16;
                 }
             }
-            catch (Exception restart)
+            catch (Exception ex)
             {
                 if (counter != null)
                 {
@@ -1004,13 +1004,13 @@ namespace viewerlp
                 InPause = false;
                 formatlocked = true;
                 videopermise = true;
-                // Closing ko and clearing stream3 and ko drops the video stream and its writer.
-                stream3 = null;
-                try { ko.Close(); } catch { }
-                ko = null;
+                // Closing videoavi and clearing videoavistream and videoavi drops the video stream and its writer.
+                videoavistream = null;
+                try { videoavi.Close(); } catch { }
+                videoavi = null;
                 System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
-                exception.Text = restart.Message;
-                exception.label1.Text = (restart.InnerException != null ? restart.InnerException.ToString() : restart.Message) + ". " + restart.Data.ToString() + ".";
+                exception.Text = ex.Message;
+                exception.label1.Text = (ex.InnerException != null ? ex.InnerException.ToString() : ex.Message) + ". " + ex.Data.ToString() + ".";
                 exception.Visible = true;
                 exception.Focus();
             }

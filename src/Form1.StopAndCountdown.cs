@@ -43,7 +43,7 @@ namespace viewerlp
 
                     if (screenmode == true || cameramode == true)
                     {
-                        // Without audiovideo, video and sound go to separate writers, ko and
+                        // Without audiovideo, video and sound go to separate writers, videoavi and
                         // writersound. With it, a single mixedavi holds both streams.
                         if (audiovideo == false)
                         {
@@ -89,10 +89,10 @@ namespace viewerlp
                                 wavein.Dispose();
                                 wavein = null;
                             }
-                            ko.Close();
-                            ko = null;
-                            stream3 = null;
-                            bitm = null;
+                            videoavi.Close();
+                            videoavi = null;
+                            videoavistream = null;
+                            jpegframe = null;
                             if (languagesettedenglish == true)
                             {
                                 label3.Text = "Status: Waiting...";
@@ -151,7 +151,7 @@ namespace viewerlp
                             mixedavi = null;
                             vidstream = null;
                             audstream = null;
-                            bitm = null;
+                            jpegframe = null;
 
                             if (languagesettedenglish == true)
                             {
@@ -238,16 +238,16 @@ namespace viewerlp
                     counter.Dispose();
                     counter = null;
                 }
-                if (ko != null)
+                if (videoavi != null)
                 {
                     try
                     {
-                        ko.Close();
-                        ko = null;
+                        videoavi.Close();
+                        videoavi = null;
                     }
                     catch
                     {
-                        ko = null;
+                        videoavi = null;
                     }
                 }
                 if (writersound != null)
@@ -346,11 +346,11 @@ namespace viewerlp
                             // The list text is parsed as a 16-bit number. Non-numeric text throws
                             // and is reported by the catch below. A negative value matches neither
                             // branch, so nothing starts.
-                            y = Convert.ToInt16(listBoxcountdown.Text);
-                            if (y > 0)
+                            countdownseconds = Convert.ToInt16(listBoxcountdown.Text);
+                            if (countdownseconds > 0)
                             {
                                 countdown = new System.Windows.Forms.Timer();
-                                // One tick per second. With y = 3 the ticks at about 1 s and 2 s
+                                // One tick per second. With countdownseconds = 3 the ticks at about 1 s and 2 s
                                 // show 3 and 2. The third tick sets 1, reaches zero and starts
                                 // recording in the same call, so recording begins about 3 s after
                                 // Start.
@@ -366,7 +366,7 @@ namespace viewerlp
                                 countback = true;
                             }
                             // A zero countdown skips the window and timer entirely.
-                            if (y == 0)
+                            if (countdownseconds == 0)
                             {
                                 StartRecording();
                             }
@@ -387,20 +387,20 @@ namespace viewerlp
         {
             try
             {
-                // While paused, the tick leaves y alone, so the countdown freezes and resumes
+                // While paused, the tick leaves countdownseconds alone, so the countdown freezes and resumes
                 // where it stopped. The timer keeps firing and only refreshes the status label.
                 if (InPause == false)
                 {
                     Control.CheckForIllegalCrossThreadCalls = false;
-                    if (y > 0)
+                    if (countdownseconds > 0)
                     {
                         contador.Visible = true;
                         contador.TopMost = true;
-                        contador.label1.Text = y.ToString();
-                        y--;
+                        contador.label1.Text = countdownseconds.ToString();
+                        countdownseconds--;
                         countback = true;
                     }
-                    if (y == 0)
+                    if (countdownseconds == 0)
                     {
                         contador.Close();
                         contador.Dispose();

@@ -4,7 +4,7 @@
  * hosted WPF shapes as image buttons. Most handlers either put a help sentence into label1 in the
  * language chosen by the two language flags, or copy a checkbox state into a field that recording
  * code reads later. Region cropping needs a set order of steps. First, checkBoxcrop sets
- * cropingimage while in screen mode. Then buttonhhhh opens a windowsselector dialog while the
+ * cropingimage while in screen mode. Then buttoncrop opens a windowsselector dialog while the
  * player runs. A left-button drag on that dialog then builds the Crop filter and sets cropimage.
  */
 using System;
@@ -90,7 +90,7 @@ namespace viewerlp
 
         /// <summary>
         /// Holds the corner where a crop drag starts, in the selector window's client coordinates.
-        /// After hu_MouseUp it holds the top-left corner of the chosen rectangle. The value of 100
+        /// After cropselector_MouseUp it holds the top-left corner of the chosen rectangle. The value of 100
         /// only matters if a release arrives with no press before it.
         /// </summary>
         int cropinitialx = 100, cropinitialy = 100;
@@ -147,7 +147,7 @@ namespace viewerlp
             buttonStart.Click += new EventHandler(button1_Click);
 
             buttonStop.Click += new EventHandler(button2_Click);
-            buttonstartstop.Click += new EventHandler(buttonstartstop_Click);
+            buttontakesnapshot.Click += new EventHandler(buttontakesnapshot_Click);
 
             buttonhighefficiency.Click += new EventHandler(buttonhighefficiency_Click);
             radioButtonenglish.MouseEnter += new EventHandler(radioButtonenglish_MouseEnter);
@@ -241,8 +241,8 @@ namespace viewerlp
             buttonStart.MouseLeave += new EventHandler(buttonStart_MouseLeave);
 
 
-            buttonstartstop.MouseEnter += new EventHandler(buttonstartstop_MouseEnter);
-            buttonstartstop.MouseLeave += new EventHandler(buttonstartstop_MouseLeave);
+            buttontakesnapshot.MouseEnter += new EventHandler(buttontakesnapshot_MouseEnter);
+            buttontakesnapshot.MouseLeave += new EventHandler(buttontakesnapshot_MouseLeave);
 
             buttonStop.MouseEnter += new EventHandler(buttonStop_MouseEnter);
             buttonStop.MouseLeave += new EventHandler(buttonStop_MouseLeave);
@@ -267,8 +267,8 @@ namespace viewerlp
             checkBoxcrop.MouseEnter += new EventHandler(checkBoxcrop_MouseEnter);
             checkBoxcrop.MouseLeave += new EventHandler(checkBoxcrop_MouseLeave);
 
-            buttonhhhh.MouseEnter += new EventHandler(buttonhhhh_MouseEnter);
-            buttonhhhh.MouseLeave += new EventHandler(buttonhhhh_MouseLeave);
+            buttoncrop.MouseEnter += new EventHandler(buttoncrop_MouseEnter);
+            buttoncrop.MouseLeave += new EventHandler(buttoncrop_MouseLeave);
 
             checkBox4.MouseEnter += new EventHandler(checkBox4_MouseEnter);
             checkBox4.MouseLeave += new EventHandler(checkBox4_MouseLeave);
@@ -331,7 +331,7 @@ namespace viewerlp
             buttonloadcamera.Enabled = false;
             buttonresolution.Enabled = false;
             buttonsavesnapshot.Enabled = false;
-            buttonstartstop.Enabled = false;
+            buttontakesnapshot.Enabled = false;
             buttonscreen.Enabled = true;
             buttonaudio.Enabled = true;
             buttonhighefficiency.Enabled = false;
@@ -391,9 +391,9 @@ namespace viewerlp
 
             rectangle1.Fill = brush3;
 
-            // Captures checkBox2's state after its saved value has been restored, so checkedcheck
+            // Captures checkBox2's state after its saved value has been restored, so usemeasuredfps
             // starts in agreement with the control.
-            checkedcheck = checkBox2.Checked;
+            usemeasuredfps = checkBox2.Checked;
 
             button1buy.Click += new EventHandler(button1buy_Click);
 
@@ -405,8 +405,8 @@ namespace viewerlp
             // to 100.
             for (int i = 0; i < 60;i++ )
             {
-                betterListBoxminute.Items.Add(i);
-                betterListBoxsecond.Items.Add(i);
+                comboBoxminute.Items.Add(i);
+                comboBoxsecond.Items.Add(i);
             }
             for (int i = 0; i < 101; i++)
             {
@@ -417,9 +417,9 @@ namespace viewerlp
             // saved value such as "30" can match an item.
             comboBoxquality.Text = Properties.Settings.Default.audiocodec;
             checkBox3.Checked = Properties.Settings.Default.limiter;
-            betterListBoxsecond.Text = Properties.Settings.Default.second;
-            betterListBoxminute.Text = Properties.Settings.Default.minute;
-            betterListBoxhour.Text = Properties.Settings.Default.hour;
+            comboBoxsecond.Text = Properties.Settings.Default.second;
+            comboBoxminute.Text = Properties.Settings.Default.minute;
+            comboBoxhour.Text = Properties.Settings.Default.hour;
             checkBoxmic.Checked = Properties.Settings.Default.micrecord;
             checkBoxsystem.Checked = Properties.Settings.Default.systemrecord;
 
@@ -433,7 +433,7 @@ namespace viewerlp
             // CheckedChanged, so the field is copied from the checkbox here.
             usedefaultcompressor = checkBoxdefaultcompressor.Checked;
 
-            buttonhhhh.Click += new EventHandler(buttonhhhh_Click);
+            buttoncrop.Click += new EventHandler(buttoncrop_Click);
 
             checkBox4.Checked = Properties.Settings.Default.audiovideofile;
 
@@ -594,7 +594,7 @@ namespace viewerlp
             }
         }
 
-        private void buttonhhhh_MouseEnter(object sender, EventArgs e)
+        private void buttoncrop_MouseEnter(object sender, EventArgs e)
         {
             if (languagesettedenglish == true)
             {
@@ -606,7 +606,7 @@ namespace viewerlp
             }
         }
 
-        private void buttonhhhh_MouseLeave(object sender, EventArgs e)
+        private void buttoncrop_MouseLeave(object sender, EventArgs e)
         {
             if (languagesettedenglish == true)
             {
@@ -675,20 +675,20 @@ namespace viewerlp
         /// The selector opens only when all three hold: crop selection is enabled, screen mode is
         /// active and the video player is running. The mouse handlers are attached before
         /// ShowDialog because ShowDialog blocks until the selector closes. The drag's result
-        /// arrives through hu_MouseDown and hu_MouseUp.
+        /// arrives through cropselector_MouseDown and cropselector_MouseUp.
         /// </summary>
-        private void buttonhhhh_Click(object sender, EventArgs e)
+        private void buttoncrop_Click(object sender, EventArgs e)
         {
             try
             {
                 if (cropingimage == true && soloscreen == true && videoplayer.IsRunning == true)
                 {
-                    hu = new windowsselector();
-                    hu.MouseUp += new System.Windows.Forms.MouseEventHandler(hu_MouseUp);
-                    hu.MouseDown += new System.Windows.Forms.MouseEventHandler(hu_MouseDown);
+                    cropselector = new windowsselector();
+                    cropselector.MouseUp += new System.Windows.Forms.MouseEventHandler(cropselector_MouseUp);
+                    cropselector.MouseDown += new System.Windows.Forms.MouseEventHandler(cropselector_MouseDown);
 
 
-                    hu.ShowDialog();
+                    cropselector.ShowDialog();
                 }
             }
             catch (Exception ex)
@@ -696,7 +696,7 @@ namespace viewerlp
                 // The exception is shown with its inner exception when one exists, and the
                 // selector is closed so a failed selection does not leave a modal window open.
                 System.Windows.Forms.MessageBox.Show((ex.InnerException ?? ex).ToString(), ex.Message);
-                hu.Close();
+                cropselector.Close();
             }
         }
 
@@ -705,7 +705,7 @@ namespace viewerlp
         /// stops applying while the new rectangle is drawn, and clearing the size means a release
         /// on the press row or column gives no crop. The press point becomes the anchor corner.
         /// </summary>
-        private void hu_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void cropselector_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             try
             {
@@ -729,7 +729,7 @@ namespace viewerlp
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show((ex.InnerException ?? ex).ToString(), ex.Message);
-                hu.Close();
+                cropselector.Close();
             }
         }
 
@@ -739,7 +739,7 @@ namespace viewerlp
         /// release point along the axis the release lies before, so at most one branch matches. Any
         /// button release still closes the selector at the end.
         /// </summary>
-        private void hu_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void cropselector_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             try
             {
@@ -798,7 +798,7 @@ namespace viewerlp
                             // AForge's Crop filter cuts frames to this rectangle. cropimage is set
                             // only after the filter exists, so code that checks the flag finds a
                             // filter ready.
-                            cro = new Crop(new Rectangle(cropinitialx, cropinitialy, cropwidth, cropheight));
+                            cropfilter = new Crop(new Rectangle(cropinitialx, cropinitialy, cropwidth, cropheight));
 
                             cropimage = true;
                         }
@@ -807,12 +807,12 @@ namespace viewerlp
 
                 // The selector closes after any release, whether or not a crop was accepted, so
                 // each opening gives one selection attempt.
-                hu.Close();
+                cropselector.Close();
             }
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show((ex.InnerException ?? ex).ToString(), ex.Message);
-                hu.Close();
+                cropselector.Close();
             }
         }
 

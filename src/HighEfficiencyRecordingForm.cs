@@ -52,7 +52,7 @@ namespace viewerlp {
         /// Seconds left in the countdown. Each countdown tick decrements it, and it can go negative
         /// on the tick that starts recording.
         /// </summary>
-        private int cou;
+        private int countdownseconds;
         private Timer countdown;
         /// <summary>
         /// True while the countdown timer is running. The start paths refuse to begin a second
@@ -440,8 +440,8 @@ namespace viewerlp {
                 if (((this.recordingmedia == false)
                             && (this.countdowncounting == false))
                             && (this.cameraready == true)) {
-                    this.cou = Convert.ToInt32(this.comboBoxcountdown.Text);
-                    if (this.cou > 0) {
+                    this.countdownseconds = Convert.ToInt32(this.comboBoxcountdown.Text);
+                    if (this.countdownseconds > 0) {
                         this.countdown = new Timer();
                         this.countdown.Interval = 1000;
                         this.countdown.Tick += new EventHandler(countdown_Tick);
@@ -463,15 +463,15 @@ namespace viewerlp {
         }
         
         /// <summary>
-        /// Example with cou = 3: the ticks show 2, 1 and 0. The next tick takes cou to -1, clears
+        /// Example with countdownseconds = 3: the ticks show 2, 1 and 0. The next tick takes countdownseconds to -1, clears
         /// the label, disposes the timer, clears countdowncounting and starts recording, so
-        /// recording begins after cou + 1 seconds and Stop can cancel the countdown until then.
+        /// recording begins after countdownseconds + 1 seconds and Stop can cancel the countdown until then.
         /// </summary>
         private void countdown_Tick(object sender, EventArgs e) {
-            --this.cou;
+            --this.countdownseconds;
             Control.CheckForIllegalCrossThreadCalls = false;
-            this.label8.Text = this.cou.ToString();
-            if (this.cou < 0) {
+            this.label8.Text = this.countdownseconds.ToString();
+            if (this.countdownseconds < 0) {
                 this.label8.Text = "";
                 this.countdown.Stop();
                 this.countdown.Dispose();

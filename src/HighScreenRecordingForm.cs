@@ -31,7 +31,7 @@ namespace viewerlp {
         /// Saved when recording turns the screensaver off; 0 while it is not off.
         /// </summary>
         private int screensavertimeout;
-        private int cou;
+        private int countdownseconds;
         private System.Windows.Forms.Timer countdown;
         private bool countdowncounting;
         /// <summary>
@@ -41,12 +41,12 @@ namespace viewerlp {
         private string filesnames;
         
         private ScreenCaptureStream stream;
-        private SharpAvi.Output.AviWriter ko;
-        private SharpAvi.Output.IAviVideoStream stream3;
+        private SharpAvi.Output.AviWriter videoavi;
+        private SharpAvi.Output.IAviVideoStream videoavistream;
         /// <summary>
         /// Latest JPEG-encoded frame, replaced by the capture thread and read by the writer thread.
         /// </summary>
-        private volatile byte[] bitm;
+        private volatile byte[] jpegframe;
         private Thread recorder;
         private volatile bool recordingmedia;
         
@@ -142,9 +142,9 @@ namespace viewerlp {
             try {
                 if ((this.recordingmedia == false)
                             && (this.countdowncounting == false)) {
-                    this.cou = Convert.ToInt32(this.comboBoxcountdown.Text);
-                    if (this.cou > 0) {
-                        this.label8.Text = this.cou.ToString();
+                    this.countdownseconds = Convert.ToInt32(this.comboBoxcountdown.Text);
+                    if (this.countdownseconds > 0) {
+                        this.label8.Text = this.countdownseconds.ToString();
                         this.countdown = new System.Windows.Forms.Timer();
                         this.countdown.Interval = 1000;
                         this.countdown.Tick += new EventHandler(countdown_Tick);
@@ -162,9 +162,9 @@ namespace viewerlp {
         }
         
         private void countdown_Tick(object sender, EventArgs e) {
-            --this.cou;
-            this.label8.Text = this.cou.ToString();
-            if (this.cou <= 0) {
+            --this.countdownseconds;
+            this.label8.Text = this.countdownseconds.ToString();
+            if (this.countdownseconds <= 0) {
                 this.label8.Text = "";
                 this.countdown.Stop();
                 this.countdown.Dispose();
@@ -196,14 +196,14 @@ namespace viewerlp {
                     foreach (Screen screen in Screen.AllScreens) {
                         screenArea = Rectangle.Union(screenArea, screen.Bounds);
                     }
-                    this.ko = new SharpAvi.Output.AviWriter(this.filesnames);
-                    this.ko.FramesPerSecond = FramesPerSecond;
-                    this.stream3 = this.ko.AddVideoStream();
-                    this.stream3.Width = screenArea.Width;
-                    this.stream3.Height = screenArea.Height;
-                    this.stream3.Codec = new SharpAvi.Codecs.MotionJpegVideoEncoderWpf(screenArea.Width, screenArea.Height, 100).Codec;
-                    this.stream3.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp24;
-                    this.bitm = null;
+                    this.videoavi = new SharpAvi.Output.AviWriter(this.filesnames);
+                    this.videoavi.FramesPerSecond = FramesPerSecond;
+                    this.videoavistream = this.videoavi.AddVideoStream();
+                    this.videoavistream.Width = screenArea.Width;
+                    this.videoavistream.Height = screenArea.Height;
+                    this.videoavistream.Codec = new SharpAvi.Codecs.MotionJpegVideoEncoderWpf(screenArea.Width, screenArea.Height, 100).Codec;
+                    this.videoavistream.BitsPerPixel = SharpAvi.BitsPerPixel.Bpp24;
+                    this.jpegframe = null;
                     this.recordingmedia = true;
                     this.stream = new ScreenCaptureStream(screenArea);
                     this.stream.NewFrame += this.stream_NewFrame;
@@ -234,13 +234,13 @@ namespace viewerlp {
         
         /// <summary>
         /// Runs on the capture thread: the frame is only valid during the call, so it is encoded
-        /// to JPEG here and handed over to the writer thread through bitm.
+        /// to JPEG here and handed over to the writer thread through jpegframe.
         /// </summary>
         private void stream_NewFrame(object sender, NewFrameEventArgs eventArgs) {
             if (this.recordingmedia == true) {
                 using (MemoryStream memoryStream = new MemoryStream()) {
                     eventArgs.Frame.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
-                    this.bitm = memoryStream.ToArray();
+                    this.jpegframe = memoryStream.ToArray();
                 }
             }
         }
@@ -254,10 +254,10 @@ namespace viewerlp {
             Stopwatch elapsed = Stopwatch.StartNew();
             long written = 0;
             while (this.recordingmedia == true) {
-                byte[] frame = this.bitm;
+                byte[] frame = this.jpegframe;
                 while ((frame != null)
                             && (written < ((elapsed.ElapsedMilliseconds * FramesPerSecond) / 1000))) {
-                    this.stream3.WriteFrame(true, frame, 0, frame.Length);
+                    this.videoavistream.WriteFrame(true, frame, 0, frame.Length);
                     written = (written + 1);
                 }
                 Thread.Sleep(10);
@@ -293,11 +293,11 @@ namespace viewerlp {
                     this.recorder.Join();
                     this.recorder = null;
                 }
-                if (!(this.ko == null)) {
-                    this.ko.Close();
-                    this.ko = null;
-                    this.stream3 = null;
-                    this.bitm = null;
+                if (!(this.videoavi == null)) {
+                    this.videoavi.Close();
+                    this.videoavi = null;
+                    this.videoavistream = null;
+                    this.jpegframe = null;
                     MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_CONTINUOUS);
                     MiscNativeMethods.SetThreadExecutionState(MiscNativeMethods.ES_SYSTEM_REQUIRED);
                     if (this.screensavertimeout != 0) {
