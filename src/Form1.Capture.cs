@@ -160,9 +160,8 @@ namespace viewerlp
 						{
 							try
 							{
-								foreach (object obj in this.videosources)
+								foreach (FilterInfo filterInfo in this.videosources)
 								{
-									FilterInfo filterInfo = (FilterInfo)obj;
 									this.listBoxvideodevice.Items.Add(filterInfo.Name);
 								}
 								// SelectedIndex 0 throws if no entry was added, which lands in the
@@ -228,10 +227,9 @@ namespace viewerlp
 					{
 						this.comboBoxaudiodevice.Items.Clear();
 					}
-					foreach (object obj2 in filterInfoCollection)
+					foreach (FilterInfo filterInfo in filterInfoCollection)
 					{
-						FilterInfo filterInfo2 = (FilterInfo)obj2;
-						this.comboBoxaudiodevice.Items.Add(filterInfo2.Name);
+						this.comboBoxaudiodevice.Items.Add(filterInfo.Name);
 					}
 					this.comboBoxaudiodevice.SelectedIndex = 0;
 				}
@@ -278,7 +276,6 @@ namespace viewerlp
 				// Resetting to Empty lets LoadScreen build the capture area afresh;
 				// Rectangle.Union with an empty rectangle still takes in the point (0,0), so the
 				// area spans from the origin to the far edge of every screen.
-				this.screenArea = default(Rectangle);
 				this.screenArea = Rectangle.Empty;
 				this.screenprepare = true;
 				this.buttonStart.Enabled = false;
@@ -327,8 +324,7 @@ namespace viewerlp
 					})[0]);
 					foreach (Screen screen in Screen.AllScreens)
 					{
-						Rectangle rectangle = Rectangle.Union(this.screenArea, screen.Bounds);
-						this.screenArea = rectangle;
+						this.screenArea = Rectangle.Union(this.screenArea, screen.Bounds);
 					}
 					this.stream = new ScreenCaptureStream(this.screenArea);
 					if (this.videoplayer.VideoSource != null)
@@ -460,9 +456,9 @@ namespace viewerlp
 				this.fps = 0f;
 				for (int i = 0; i < this.statReady; i++)
 				{
-					this.fps = this.fps + (float)this.statcount[i];
+					this.fps = this.fps + this.statcount[i];
 				}
-				this.fps /= (float)this.statReady;
+				this.fps /= this.statReady;
 				// The slot at the new index is cleared after averaging; the next tick overwrites
 				// it before any sum reads it.
 				this.statcount[this.statIndex] = 0;
@@ -472,18 +468,10 @@ namespace viewerlp
 				// ticks do not start another writer while it is cleared.
 				if (this.recordingmedia && this.writerpending)
 				{
-					BackgroundWorker backgroundWorker = new BackgroundWorker();
-					try
+					using (BackgroundWorker backgroundWorker = new BackgroundWorker())
 					{
 						backgroundWorker.DoWork += this.recorder_DoWork;
 						backgroundWorker.RunWorkerAsync();
-					}
-					finally
-					{
-						if (backgroundWorker != null)
-						{
-							((IDisposable)backgroundWorker).Dispose();
-						}
 					}
 				}
 				// Outside recording the handler sleeps 10 × 95 ms = 950 ms before returning,
@@ -507,8 +495,7 @@ namespace viewerlp
 		/// </summary>
 		private void recorder_DoWork(object sender, DoWorkEventArgs e)
 		{
-			decimal value = this.newframerate;
-			double num = (double)((decimal)1000 / value);
+			double num = (double)(1000m / this.newframerate);
 			this.writerpending = false;
 			while (this.recordingmedia)
 			{
@@ -1039,8 +1026,7 @@ namespace viewerlp
 					for (int j = 0; j < width2; j++)
 					{
 						int num4 = j + i * width2;
-						int num5 = j;
-						int num6 = num3 + num5 * width;
+						int num6 = num3 + j * width;
 						ptr2[num6] = ptr[num4];
 					}
 				}
@@ -1063,12 +1049,11 @@ namespace viewerlp
 			case 270:
 				for (int m = 0; m < height2; m++)
 				{
-					int num11 = m;
 					for (int n = 0; n < width2; n++)
 					{
 						int num12 = n + m * width2;
 						int num13 = num2 - n;
-						int num14 = num11 + num13 * width;
+						int num14 = m + num13 * width;
 						ptr2[num14] = ptr[num12];
 					}
 				}

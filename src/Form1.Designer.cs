@@ -452,8 +452,7 @@ namespace viewerlp
 		{
 			// components stays null when no designer component needed a container, so the check
 			// avoids a NullReferenceException.
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}

@@ -276,11 +276,10 @@ namespace viewerlp
                                     // places.
                                     if (usemeasuredfps)
                                     {
-                                        int signedinteger = Convert.ToInt32(fps);
-                                        if (signedinteger < 3)
+                                        if (Convert.ToInt32(fps) < 3)
                                         {
-                                            mixedavi.FramesPerSecond = Convert.ToDecimal(3);
-                                            newframerate = Convert.ToDecimal(3);
+                                            mixedavi.FramesPerSecond = 3m;
+                                            newframerate = 3m;
                                         }
                                         else
                                         {
@@ -299,7 +298,7 @@ namespace viewerlp
                                     // 0.5 leaves FramesPerSecond at 0.5 and newframerate at 2.
                                     if (!usemeasuredfps)
                                     {
-                                        newframerate = Convert.ToDecimal(framerate);
+                                        newframerate = framerate;
                                         newframerate = decimal.Round(newframerate, 3);
                                         mixedavi.FramesPerSecond = newframerate;
                                         if (newframerate <= 1)
@@ -476,11 +475,10 @@ namespace viewerlp
                                     // but it is applied to videoavi.
                                     if (usemeasuredfps)
                                     {
-                                        int signedinteger = Convert.ToInt32(fps);
-                                        if (signedinteger < 3)
+                                        if (Convert.ToInt32(fps) < 3)
                                         {
-                                            videoavi.FramesPerSecond = Convert.ToDecimal(3);
-                                            newframerate = Convert.ToDecimal(3);
+                                            videoavi.FramesPerSecond = 3m;
+                                            newframerate = 3m;
                                         }
                                         else
                                         {
@@ -495,7 +493,7 @@ namespace viewerlp
                                     }
                                     if (!usemeasuredfps)
                                     {
-                                        newframerate = Convert.ToDecimal(framerate);
+                                        newframerate = framerate;
                                         newframerate = decimal.Round(newframerate, 3);
                                         videoavi.FramesPerSecond = newframerate;
                                         if (newframerate <= 1)

@@ -118,9 +118,9 @@ namespace viewerlp
 
             // Each WPF shape gets the size of its ElementHost, so its image brush covers the whole
             // host area.
-            ellipse.RenderSize = new System.Windows.Size((double)elementHost1.Width, (double)elementHost1.Height);
-            ellipse1.RenderSize = new System.Windows.Size((double)elementHost2.Width, (double)elementHost2.Height);
-            rectangle1.RenderSize = new System.Windows.Size((double)elementHost3.Width, (double)elementHost3.Height);
+            ellipse.RenderSize = new System.Windows.Size(elementHost1.Width, elementHost1.Height);
+            ellipse1.RenderSize = new System.Windows.Size(elementHost2.Width, elementHost2.Height);
+            rectangle1.RenderSize = new System.Windows.Size(elementHost3.Width, elementHost3.Height);
 
             elementHost3.Visible = true;
             elementHost2.Visible = true;
@@ -213,8 +213,8 @@ namespace viewerlp
             textBoxsnapshotfilename.MouseEnter += new EventHandler(textBoxsnapshotfilename_MouseEnter);
             textBoxsnapshotfilename.MouseLeave += new EventHandler(textBoxsnapshotfilename_MouseLeave);
 
-            ((System.Windows.Forms.Control)videoplayer).MouseEnter += new EventHandler(videoplayer_MouseEnter);
-            ((System.Windows.Forms.Control)videoplayer).MouseLeave += new EventHandler(videoplayer_MouseLeave);
+            videoplayer.MouseEnter += new EventHandler(videoplayer_MouseEnter);
+            videoplayer.MouseLeave += new EventHandler(videoplayer_MouseLeave);
 
             buttonsetaudio.MouseEnter += new EventHandler(buttonsetaudio_MouseEnter);
             buttonsetaudio.MouseLeave += new EventHandler(buttonsetaudio_MouseLeave);
@@ -761,32 +761,26 @@ namespace viewerlp
                         if (e.Y > cropinitialy && e.X < cropinitialx)
                         {
 
-                            int cropwidthlocal = cropinitialx - e.X;
-                            int cropheightlocal = e.Y - cropinitialy;
+                            cropheight = e.Y - cropinitialy;
+                            cropwidth = cropinitialx - e.X;
                             cropinitialx = e.X;
-                            cropheight = cropheightlocal;
-                            cropwidth = cropwidthlocal;
                         }
                         // Drag down and right: the press point is already the top-left corner.
                         // Example: press (50,60), release (250,160) gives width 200, height 100.
                         if (e.Y > cropinitialy && e.X > cropinitialx)
                         {
-                            int cropwidthlocal = e.X - cropinitialx;
-                            int cropheightlocal = e.Y - cropinitialy;
-                            cropheight = cropheightlocal;
-                            cropwidth = cropwidthlocal;
+                            cropheight = e.Y - cropinitialy;
+                            cropwidth = e.X - cropinitialx;
                         }
                         // Drag up and left: the release point becomes the origin. Example: press
                         // (300,200), release (100,50) gives width 200, height 150, origin
                         // (100,50).
                         if (e.Y < cropinitialy && e.X < cropinitialx)
                         {
-                            int cropwidthlocal = cropinitialx - e.X;
-                            int cropheightlocal = cropinitialy - e.Y;
+                            cropheight = cropinitialy - e.Y;
+                            cropwidth = cropinitialx - e.X;
                             cropinitialx = e.X;
                             cropinitialy = e.Y;
-                            cropheight = cropheightlocal;
-                            cropwidth = cropwidthlocal;
                         }
 
                         // Both sides must exceed 10 pixels, so 11 by 11 is the smallest crop
