@@ -369,9 +369,9 @@ namespace viewerlp {
                 this.capture = new Capture(this.videodevfilter, this.audiodevfilter);
                 // The selected "WxH" text is split on 'x'. For "1280x720", Split gives "1280" and
                 // "720", so the frame size becomes 1280x720.
-                string auxiliarnevoheigth = this.comboBoxvideoresolution.Text;
-                this.nevowidth = Convert.ToInt32(auxiliarnevoheigth.Split('x')[0]);
-                this.nevoheight = Convert.ToInt32(auxiliarnevoheigth.Split('x')[1]);
+                string resolutiontext = this.comboBoxvideoresolution.Text;
+                this.nevowidth = Convert.ToInt32(resolutiontext.Split('x')[0]);
+                this.nevoheight = Convert.ToInt32(resolutiontext.Split('x')[1]);
                 this.capture.FrameSize = new Size(this.nevowidth, this.nevoheight);
                 // This index lookup works only if the resolution combo's order still matches
                 // videoSource.VideoCapabilities; it then picks that mode's maximum frame rate.
@@ -543,11 +543,7 @@ namespace viewerlp {
         /// </summary>
         private void chrnos_Tick(object sender, EventArgs e) {
             TimeSpan ts = this.chronometer.Elapsed;
-            int ms = ts.Milliseconds;
-            int segundos = ts.Seconds;
-            int minutos = ts.Minutes;
-            int horas = ts.Hours;
-            this.label9.Text = String.Format("{0:D2}:{1:D2}:{2:D2}", minutos, segundos, ms);
+            this.label9.Text = String.Format("{0:D2}:{1:D2}:{2:D2}", ts.Minutes, ts.Seconds, ts.Milliseconds);
         }
         
         /// <summary>

@@ -94,7 +94,7 @@ namespace viewerlp {
             {
                 // PostMessage queues the message to every top-level window and returns without
                 // waiting for any of them to handle it.
-                NativeMethods.PostMessage((IntPtr)NativeMethods.HWND_BROADCAST,
+                NativeMethods.PostMessage(NativeMethods.HWND_BROADCAST,
    NativeMethods.WM_SHOWME, IntPtr.Zero, IntPtr.Zero);
             }
         }
