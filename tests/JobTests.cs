@@ -45,11 +45,6 @@ namespace viewerlp.Tests
             Application.DoEvents();
         }
 
-        private static object Field(object target, string name)
-        {
-            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
         /// <summary>Sets the trial's expiry, runs body and leaves the registry as it found it:
         /// the old value back, or the keys it had to create removed.</summary>
         private static void WithExpiry(DateTime expiry, Action body)
